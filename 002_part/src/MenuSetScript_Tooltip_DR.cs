@@ -202,13 +202,13 @@ public class MenuSetScript_Tooltip_DR : MenuSetScript_DR
 	{
 		switch(tipType){
 		case 3: //drag tutorial window forces pre-pre-play transition
-			BaseObjectScript.theHudScript.StartCoroutine(BaseObjectScript.theHudScript.ShowTooltip((int)BaseObjectScript.HudScript.HudTooltipType.CountDownMeter, false));
+			BaseObjectScript.theHudScript.StartCoroutine(BaseObjectScript.theHudScript.ShowTooltip((int)HUDScript_DR.HudTooltipType.CountDownMeter, false));
 			break;
 		case 8:	//E.T. tutorial cut-scene needs an extra bit of revealKey work
-			BaseObjectScript.theHudScript.StartCoroutine(BaseObjectScript.theHudScript.ShowTooltip((int)BaseObjectScript.HudScript.HudTooltipType.AdvanceCountdown, false));
+			BaseObjectScript.theHudScript.StartCoroutine(BaseObjectScript.theHudScript.ShowTooltip((int)HUDScript_DR.HudTooltipType.AdvanceCountdown, false));
 			break;
 		case 1:
-			BaseObjectScript.theHudScript.StartCoroutine(BaseObjectScript.theHudScript.ShowTooltip((int)BaseObjectScript.HudScript.HudTooltipType.SoundsOption, false));
+			BaseObjectScript.theHudScript.StartCoroutine(BaseObjectScript.theHudScript.ShowTooltip((int)HUDScript_DR.HudTooltipType.SoundsOption, false));
 			break;
 		default:
 			BaseObjectScript.theBoardScript.FadeTilesIn();

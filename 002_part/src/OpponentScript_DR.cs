@@ -53,7 +53,7 @@ public class OpponentScript_DR : CompetitorScript
 	{
 		base.MyUpdate();
 
-		if (BaseObjectScript.theMainScript.gameState != GameStates.Playing)
+		if (BaseObjectScript.theMainScript.gameState != (int)MainScript_DR.LOOP.RUNNING)
 		{
 			return;
 		}
@@ -81,11 +81,11 @@ public class OpponentScript_DR : CompetitorScript
 
 		if (killed)
 		{
-			// The globe effects play only on a killing hit. The punch is added only when the
-			// damage comes from a sealed tile.
+			// The globe effects play only when the hit was applied. The punch is added only when
+			// the damage comes from a sealed tile.
 			BaseObjectScript.theObjectsControllerScript.theGlobeObj.ActivateWhiteFx(damage);
 			
-			if (damageType == Damages.FromSealedTile)
+			if (damageType == (int)FxScript_DR.FxType.Redline)
 			{
 				BaseObjectScript.theObjectsControllerScript.theGlobeObj.PunchScale(damage);
 			}
@@ -201,11 +201,11 @@ public class OpponentScript_DR : CompetitorScript
 			base_max = 9;
 			power_min = 0;
 			power_max = 0;
-			SetMinMaxValues(TileTypes.MissileOpp, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_3, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
 			
-			SetMinMaxValues(TileTypes.HealthOpp, 0, 0, 0, 0, 0, 0, 0);
-			SetMinMaxValues(TileTypes.DefenseOpp, 0, 0, 0, 0, 0, 0, 0);
-			SetMinMaxValues(TileTypes.MoneyForCreditsOpp, 0, 0, 0, 0, 0, 0, 0);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_4, 0, 0, 0, 0, 0, 0, 0);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_1, 0, 0, 0, 0, 0, 0, 0);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_2, 0, 0, 0, 0, 0, 0, 0);
 		}
 		else if (theLevel >= 2 && theLevel <= 3)
 		{
@@ -226,10 +226,10 @@ public class OpponentScript_DR : CompetitorScript
 			base_max = base_min + 1;
 			power_min = 1;
 			power_max = power_min + 2;
-			SetMinMaxValues(TileTypes.MissileOpp, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
-			SetMinMaxValues(TileTypes.HealthOpp, 0, 0, 0, 0, 0, 0, 0);
-			SetMinMaxValues(TileTypes.DefenseOpp, 0, 0, 0, 0, 0, 0, 0);
-			SetMinMaxValues(TileTypes.MoneyForCreditsOpp, 0, 0, 0, 0, 0, 0, 0);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_3, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_4, 0, 0, 0, 0, 0, 0, 0);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_1, 0, 0, 0, 0, 0, 0, 0);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_2, 0, 0, 0, 0, 0, 0, 0);
 		}
 		else if (theLevel >= 4 && theLevel <= 9)
 		{
@@ -250,10 +250,10 @@ public class OpponentScript_DR : CompetitorScript
 			base_max = base_min + 2;
 			power_min = 2;
 			power_max = power_min + 2;
-			SetMinMaxValues(TileTypes.MissileOpp, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
-			SetMinMaxValues(TileTypes.HealthOpp, 0, 0, 0, 0, 0, 0, 0);
-			SetMinMaxValues(TileTypes.DefenseOpp, 0, 0, 0, 0, 0, 0, 0);
-			SetMinMaxValues(TileTypes.MoneyForCreditsOpp, 0, 0, 0, 0, 0, 0, 0);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_3, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_4, 0, 0, 0, 0, 0, 0, 0);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_1, 0, 0, 0, 0, 0, 0, 0);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_2, 0, 0, 0, 0, 0, 0, 0);
 		}
 		else if (theLevel >= 10 && theLevel <= 17)
 		{
@@ -274,15 +274,15 @@ public class OpponentScript_DR : CompetitorScript
 			base_max = base_min + 2;
 			power_min = 2;
 			power_max = power_min + 2;
-			SetMinMaxValues(TileTypes.MissileOpp, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_3, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
 
 			base_min = 2;
 			base_max = base_min + 3;
 			power_min = 1;
 			power_max = 2;
-			SetMinMaxValues(TileTypes.HealthOpp, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
-			SetMinMaxValues(TileTypes.DefenseOpp, 0, 0, 0, 0, 0, 0, 0);
-			SetMinMaxValues(TileTypes.MoneyForCreditsOpp, 0, 0, 0, 0, 0, 0, 0);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_4, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_1, 0, 0, 0, 0, 0, 0, 0);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_2, 0, 0, 0, 0, 0, 0, 0);
 		}
 		else if (theLevel >= 18 && theLevel <= 25)
 		{
@@ -303,17 +303,17 @@ public class OpponentScript_DR : CompetitorScript
 			base_max = base_min + 5;
 			power_min = 2;
 			power_max = power_min + 2;
-			SetMinMaxValues(TileTypes.MissileOpp, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_3, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
 			// Integer division rounds down. At level 18, missile base 53..58 gives defense base
 			// 35..38.
-			SetMinMaxValues(TileTypes.DefenseOpp, base_min * 2 / 3, base_max * 2 / 3, power_min, power_max, lifetime_min, lifetime_max, .2f);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_1, base_min * 2 / 3, base_max * 2 / 3, power_min, power_max, lifetime_min, lifetime_max, .2f);
 
 			base_min = 7 + theLevel / 5;
 			base_max = base_min + 2;
 			power_min = 1;
 			power_max = 2;
-			SetMinMaxValues(TileTypes.HealthOpp, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
-			SetMinMaxValues(TileTypes.MoneyForCreditsOpp, 0, 0, 0, 0, 0, 0, 0);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_4, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_2, 0, 0, 0, 0, 0, 0, 0);
 			
 			// Radar and money rewards grow linearly from level 18. Level 18 gives 5 + 3*1 = 8
 			// radars.
@@ -338,15 +338,15 @@ public class OpponentScript_DR : CompetitorScript
 			base_max = base_min + 5;
 			power_min = 2;
 			power_max = power_min + 2;
-			SetMinMaxValues(TileTypes.MissileOpp, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
-			SetMinMaxValues(TileTypes.DefenseOpp, base_min * 2 / 3, base_max * 2 / 3, power_min, power_max, lifetime_min, lifetime_max, .2f);
-			SetMinMaxValues(TileTypes.MoneyForCreditsOpp, base_min * 2 / 3, base_max * 2 / 3, power_min, power_max, lifetime_min, lifetime_max, .175f);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_3, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_1, base_min * 2 / 3, base_max * 2 / 3, power_min, power_max, lifetime_min, lifetime_max, .2f);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_2, base_min * 2 / 3, base_max * 2 / 3, power_min, power_max, lifetime_min, lifetime_max, .175f);
 			
 			base_min = 8 + theLevel / 5;
 			base_max = base_min + 3;
 			power_min = 1;
 			power_max = 2;
-			SetMinMaxValues(TileTypes.HealthOpp, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_4, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
 
 			// Money reaches 100 only in later bands, and at 100 GetEnemyTileType can return a
 			// missile early.
@@ -379,15 +379,15 @@ public class OpponentScript_DR : CompetitorScript
 			base_max = base_min + 6;
 			power_min = 2;
 			power_max = power_min + 3;
-			SetMinMaxValues(TileTypes.MissileOpp, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
-			SetMinMaxValues(TileTypes.DefenseOpp, base_min * 2 / 3, base_max * 2 / 3, power_min, power_max, lifetime_min, lifetime_max, .225f);
-			SetMinMaxValues(TileTypes.MoneyForCreditsOpp, base_min * 2 / 3, base_max * 2 / 3, power_min, power_max, lifetime_min, lifetime_max, .225f);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_3, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_1, base_min * 2 / 3, base_max * 2 / 3, power_min, power_max, lifetime_min, lifetime_max, .225f);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_2, base_min * 2 / 3, base_max * 2 / 3, power_min, power_max, lifetime_min, lifetime_max, .225f);
 			
 			base_min = 10 + theLevel / 5;
 			base_max = base_min + 3;
 			power_min = 1;
 			power_max = 2;
-			SetMinMaxValues(TileTypes.HealthOpp, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_4, base_min, base_max, power_min, power_max, lifetime_min, lifetime_max, .25f);
 			
 			// At level 42: 25 + 3*25 = 100, clamped to 90, so this band never reaches the 100
 			// threshold in GetEnemyTileType.
@@ -455,10 +455,10 @@ public class OpponentScript_DR : CompetitorScript
 			maxStartingEnemyTiles = 0;
 			maxEnemyTiles = 0;
 			
-			SetMinMaxValues(TileTypes.MissileOpp, 0, 0, 0, 0, 0, 0, 0);
-			SetMinMaxValues(TileTypes.HealthOpp, 0, 0, 0, 0, 0, 0, 0);
-			SetMinMaxValues(TileTypes.DefenseOpp, 0, 0, 0, 0, 0, 0, 0);
-			SetMinMaxValues(TileTypes.MoneyForCreditsOpp, 0, 0, 0, 0, 0, 0, 0);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_3, 0, 0, 0, 0, 0, 0, 0);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_4, 0, 0, 0, 0, 0, 0, 0);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_1, 0, 0, 0, 0, 0, 0, 0);
+			SetMinMaxValues(TileType.VISIBLE_ENEMY_2, 0, 0, 0, 0, 0, 0, 0);
 			break;
 		default:
 			break;
@@ -469,20 +469,20 @@ public class OpponentScript_DR : CompetitorScript
 
 		// The strongest a tile can get is base plus power times lifetime. For a level 4 missile
 		// outside card mode: 16 + 2*3 = 22 up to 18 + 4*5 = 38, before the difficulty modifier.
-		base_min = this.base_min[TileTypes.MissileOpp] + this.power_min[TileTypes.MissileOpp] * lifetime_min[TileTypes.MissileOpp];
-		base_max = this.base_max[TileTypes.MissileOpp] + this.power_max[TileTypes.MissileOpp] * lifetime_max[TileTypes.MissileOpp];
+		base_min = this.base_min[TileType.VISIBLE_ENEMY_3] + this.power_min[TileType.VISIBLE_ENEMY_3] * lifetime_min[TileType.VISIBLE_ENEMY_3];
+		base_max = this.base_max[TileType.VISIBLE_ENEMY_3] + this.power_max[TileType.VISIBLE_ENEMY_3] * lifetime_max[TileType.VISIBLE_ENEMY_3];
 		theString = "Level " + BaseObjectScript.theHudScript.GetCurrentLevelNum() + "  MISSILE: " + base_min * BaseObjectScript.theMainScript.GetDifficultyModifier() + "->" + base_max * BaseObjectScript.theMainScript.GetDifficultyModifier();
 
-		base_min = this.base_min[TileTypes.HealthOpp] + this.power_min[TileTypes.HealthOpp] * lifetime_min[TileTypes.HealthOpp];
-		base_max = this.base_max[TileTypes.HealthOpp] + this.power_max[TileTypes.HealthOpp] * lifetime_max[TileTypes.HealthOpp];
+		base_min = this.base_min[TileType.VISIBLE_ENEMY_4] + this.power_min[TileType.VISIBLE_ENEMY_4] * lifetime_min[TileType.VISIBLE_ENEMY_4];
+		base_max = this.base_max[TileType.VISIBLE_ENEMY_4] + this.power_max[TileType.VISIBLE_ENEMY_4] * lifetime_max[TileType.VISIBLE_ENEMY_4];
 		theString = theString + "  HEALTH: " + base_min * BaseObjectScript.theMainScript.GetDifficultyModifier() + "->" + base_max * BaseObjectScript.theMainScript.GetDifficultyModifier();
 		
-		base_min = this.base_min[TileTypes.DefenseOpp] + this.power_min[TileTypes.DefenseOpp] * lifetime_min[TileTypes.DefenseOpp];
-		base_max = this.base_max[TileTypes.DefenseOpp] + this.power_max[TileTypes.DefenseOpp] * lifetime_max[TileTypes.DefenseOpp];
+		base_min = this.base_min[TileType.VISIBLE_ENEMY_1] + this.power_min[TileType.VISIBLE_ENEMY_1] * lifetime_min[TileType.VISIBLE_ENEMY_1];
+		base_max = this.base_max[TileType.VISIBLE_ENEMY_1] + this.power_max[TileType.VISIBLE_ENEMY_1] * lifetime_max[TileType.VISIBLE_ENEMY_1];
 		theString = theString + "  DEFENSE: " + base_min * BaseObjectScript.theMainScript.GetDifficultyModifier() + "->" + base_max * BaseObjectScript.theMainScript.GetDifficultyModifier();
 
-		base_min = this.base_min[TileTypes.MoneyForCreditsOpp] + this.power_min[TileTypes.MoneyForCreditsOpp] * lifetime_min[TileTypes.MoneyForCreditsOpp];
-		base_max = this.base_max[TileTypes.MoneyForCreditsOpp] + this.power_max[TileTypes.MoneyForCreditsOpp] * lifetime_max[TileTypes.MoneyForCreditsOpp];
+		base_min = this.base_min[TileType.VISIBLE_ENEMY_2] + this.power_min[TileType.VISIBLE_ENEMY_2] * lifetime_min[TileType.VISIBLE_ENEMY_2];
+		base_max = this.base_max[TileType.VISIBLE_ENEMY_2] + this.power_max[TileType.VISIBLE_ENEMY_2] * lifetime_max[TileType.VISIBLE_ENEMY_2];
 		theString = theString + "  MONEY: " + base_min * BaseObjectScript.theMainScript.GetDifficultyModifier() + "->" + base_max * BaseObjectScript.theMainScript.GetDifficultyModifier();
 
 		Debug.Log(theString);
@@ -494,10 +494,10 @@ public class OpponentScript_DR : CompetitorScript
 		// leaves the arrays unchanged.
 		switch (theType)
 		{
-		case TileTypes.MissileOpp:
-		case TileTypes.HealthOpp:
-		case TileTypes.DefenseOpp:
-		case TileTypes.MoneyForCreditsOpp:
+		case TileType.VISIBLE_ENEMY_3:
+		case TileType.VISIBLE_ENEMY_4:
+		case TileType.VISIBLE_ENEMY_1:
+		case TileType.VISIBLE_ENEMY_2:
 			base_min[theType]		= baseMin;
 			base_max[theType]		= baseMax;
 			power_min[theType]		= powerMin;
@@ -519,7 +519,7 @@ public class OpponentScript_DR : CompetitorScript
 		
 		// Sets spawnChance to 1, so once the 30% gate passes, the missile roll always succeeds:
 		// r*0.6 + bonuses > 0.
-		SetMinMaxValues(TileTypes.MissileOpp, 7, 9, 0, 0, 3, 5, 1);
+		SetMinMaxValues(TileType.VISIBLE_ENEMY_3, 7, 9, 0, 0, 3, 5, 1);
 	}
 	
 	public int GetSuperMissileLifetime()
@@ -544,10 +544,10 @@ public class OpponentScript_DR : CompetitorScript
 		int theTimer = 0;
 		switch (theType)
 		{
-		case TileTypes.MissileOpp:
-		case TileTypes.HealthOpp:
-		case TileTypes.DefenseOpp:
-		case TileTypes.MoneyForCreditsOpp:
+		case TileType.VISIBLE_ENEMY_3:
+		case TileType.VISIBLE_ENEMY_4:
+		case TileType.VISIBLE_ENEMY_1:
+		case TileType.VISIBLE_ENEMY_2:
 		case 5:
 		case 6:
 		case 7:
@@ -567,10 +567,10 @@ public class OpponentScript_DR : CompetitorScript
 	{
 		int theValue = GetPotencyForEnemyType(theType, lifetime);
 		
-		if (thePlayerScript.IsModActive(PlayerModTypes.Overdrive) == true)
+		if (thePlayerScript.IsModActive(ItemType.MOD_ARMOR) == true)
 		{
 			int percent = 100;
-			int modLevel = thePlayerScript.GetModLevel(PlayerModTypes.Overdrive);
+			int modLevel = thePlayerScript.GetModLevel(ItemType.MOD_ARMOR);
 			switch (modLevel)
 			{
 			case 2:
@@ -607,10 +607,10 @@ public class OpponentScript_DR : CompetitorScript
 		int theValue = 0;
 		switch (theType)
 		{
-		case TileTypes.MissileOpp:
-		case TileTypes.HealthOpp:
-		case TileTypes.DefenseOpp:
-		case TileTypes.MoneyForCreditsOpp:
+		case TileType.VISIBLE_ENEMY_3:
+		case TileType.VISIBLE_ENEMY_4:
+		case TileType.VISIBLE_ENEMY_1:
+		case TileType.VISIBLE_ENEMY_2:
 			// The lifetime passed in scales the power roll, so tiles that live longer start
 			// stronger.
 			theValue = UnityEngine.Random.Range(base_min[theType], base_max[theType] + 1) +
@@ -633,23 +633,23 @@ public class OpponentScript_DR : CompetitorScript
 		{
 			if (BaseObjectScript.theBoardScript.numEnemiesActive >= maxStartingEnemyTiles)
 			{
-				return TileTypes.None;
+				return TileType.NONE;
 			}
 		}
 
-		int theType = TileTypes.None;
-		int theSpawnType = TileTypes.None;
+		int theType = TileType.NONE;
+		int theSpawnType = TileType.NONE;
 		// About 70% of calls check the money and radar thresholds. Reaching 100 in either returns
 		// at once, without touching the spawn counters, the enemy count or the card counter.
 		if (UnityEngine.Random.value > 0.3f)
 		{
 			if (money >= 100)
 			{
-				return TileTypes.MissileOpp;
+				return TileType.VISIBLE_ENEMY_3;
 			}
 			if (xp_radars >= 100)
 			{
-				theSpawnType = TileTypes.RadarsForXPOpp;
+				theSpawnType = TileType.HIDDEN_ENEMY;
 				return theSpawnType;
 			}
 		}
@@ -670,8 +670,8 @@ public class OpponentScript_DR : CompetitorScript
 				
 				// Types are tried in a fixed order: missile, health, money, defense. The first one
 				// that passes wins, so earlier types get first claim on each spawn.
-				theType = TileTypes.MissileOpp;
-				if (theSpawnType == TileTypes.None)
+				theType = TileType.VISIBLE_ENEMY_3;
+				if (theSpawnType == TileType.NONE)
 				{
 					if (spawnChance[theType] > 0)
 					{
@@ -688,8 +688,8 @@ public class OpponentScript_DR : CompetitorScript
 					}
 				}
 				
-				theType = TileTypes.HealthOpp;
-				if (theSpawnType == TileTypes.None)
+				theType = TileType.VISIBLE_ENEMY_4;
+				if (theSpawnType == TileType.NONE)
 				{
 					if (spawnChance[theType] > 0)
 					{
@@ -702,8 +702,8 @@ public class OpponentScript_DR : CompetitorScript
 					}
 				}
 				
-				theType = TileTypes.MoneyForCreditsOpp;
-				if (theSpawnType == TileTypes.None)
+				theType = TileType.VISIBLE_ENEMY_2;
+				if (theSpawnType == TileType.NONE)
 				{
 					if (spawnChance[theType] > 0)
 					{
@@ -716,8 +716,8 @@ public class OpponentScript_DR : CompetitorScript
 					}
 				}
 				
-				theType = TileTypes.DefenseOpp;
-				if (theSpawnType == TileTypes.None)
+				theType = TileType.VISIBLE_ENEMY_1;
+				if (theSpawnType == TileType.NONE)
 				{
 					if (spawnChance[theType] > 0)
 					{
@@ -732,21 +732,21 @@ public class OpponentScript_DR : CompetitorScript
 			
 				// Only the type that actually spawned gets its turn counter reset, and
 				// numEnemiesActive goes up here, before the caller places the tile.
-				if (theSpawnType > TileTypes.None)
+				if (theSpawnType > TileType.NONE)
 				{
 					BaseObjectScript.theBoardScript.tilesSinceEnemySpawn = 0;
 					switch (theSpawnType)
 					{
-					case TileTypes.MissileOpp:
+					case TileType.VISIBLE_ENEMY_3:
 						BaseObjectScript.theBoardScript.turnsSinceEnemyMissileSpawn = 0;
 						break;
-					case TileTypes.HealthOpp:
+					case TileType.VISIBLE_ENEMY_4:
 						BaseObjectScript.theBoardScript.turnsSinceEnemyHealthSpawn = 0;
 						break;
-					case TileTypes.DefenseOpp:
+					case TileType.VISIBLE_ENEMY_1:
 						BaseObjectScript.theBoardScript.turnsSinceEnemyDefenseSpawn = 0;
 						break;
-					case TileTypes.MoneyForCreditsOpp:
+					case TileType.VISIBLE_ENEMY_2:
 						BaseObjectScript.theBoardScript.turnsSinceEnemyMoneySpawn = 0;
 						break;
 					default:
@@ -758,7 +758,7 @@ public class OpponentScript_DR : CompetitorScript
 			}
 		}
 		
-		if (theSpawnType == TileTypes.None)
+		if (theSpawnType == TileType.NONE)
 		{
 			BaseObjectScript.theBoardScript.tilesSinceEnemySpawn++;
 		}
@@ -771,17 +771,17 @@ public class OpponentScript_DR : CompetitorScript
 			// rolled with zero cards left still counts as active.
 			if (numEnemyCardTiles <= 0)
 			{
-				return TileTypes.None;
+				return TileType.NONE;
 			}
 
-			if (theSpawnType > TileTypes.None)
+			if (theSpawnType > TileType.NONE)
 			{
 				numEnemyCardTiles--;
 				UpdateCardText();
 				
-				if (theSpawnType == TileTypes.HealthOpp)
+				if (theSpawnType == TileType.VISIBLE_ENEMY_4)
 				{
-					theSpawnType = TileTypes.MissileOpp;
+					theSpawnType = TileType.VISIBLE_ENEMY_3;
 				}
 			}
 		}
@@ -794,7 +794,7 @@ public class OpponentScript_DR : CompetitorScript
 		base.ActivateBiohazard(startPos);
 		
 		// Skill levels 2 to 7 give 4 to 7 turns; other levels give 3.
-		switch (thePlayerScript.GetSkillLevel(SkillTypes.TileDamage))
+		switch (thePlayerScript.GetSkillLevel(ItemType.SKILL_BIO_WARFARE))
 		{
 		case 2:			biohazardTurns = 4;			break;
 		case 3:			biohazardTurns = 4;			break;
@@ -805,7 +805,7 @@ public class OpponentScript_DR : CompetitorScript
 		default:		biohazardTurns = 3;			break;
 		}
 		
-		biohazardDamage = BaseObjectScript.miscFuncs.GetSkillPower(SkillTypes.TileDamage);
+		biohazardDamage = BaseObjectScript.miscFuncs.GetSkillPower(ItemType.SKILL_BIO_WARFARE);
 	}
 
 	public void UpdateCardText()

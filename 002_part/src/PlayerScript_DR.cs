@@ -329,18 +329,18 @@ public class PlayerScript_DR : CompetitorScript
   /// The arrays are sized here so that they exist before InitPlayer loads saved values into them.
   /// </summary>
   void Awake() {
-    skillLevels = new int[(int) ObjectsControllerScript.SKILL.MAXOPTIONS];
-    modLevels = new int[(int) ObjectsControllerScript.MOD.MAXOPTIONS];
+    skillLevels = new int[(int) ItemType.SKILL_MAXOPTIONS];
+    modLevels = new int[(int) ItemType.MOD_MAXOPTIONS];
     activeSkills = new int[MAX_ACTIVE_SKILLS_MODS];
     activeMods = new int[MAX_ACTIVE_SKILLS_MODS];
   }
 
   private void InitModsAndSkills() {
-    for (int a = 0; a < (int) ObjectsControllerScript.SKILL.MAXOPTIONS; a++) {
+    for (int a = 0; a < (int) ItemType.SKILL_MAXOPTIONS; a++) {
       skillLevels[a] = P31Prefs.getInt("skillLevels" + a);
     }
 
-    for (int a = 0; a < (int) ObjectsControllerScript.MOD.MAXOPTIONS; a++) {
+    for (int a = 0; a < (int) ItemType.MOD_MAXOPTIONS; a++) {
       modLevels[a] = P31Prefs.getInt("modLevels" + a);
     }
 
@@ -353,8 +353,8 @@ public class PlayerScript_DR : CompetitorScript
     }
 
     // Armor is always unlocked, so a fresh save starts with at least that skill.
-    if (GetSkillLevel((int) ObjectsControllerScript.SKILL.ARMOR) < 1) {
-      UnlockSkill((int) ObjectsControllerScript.SKILL.ARMOR, false);
+    if (GetSkillLevel((int) ItemType.SKILL_MISSILE_EXTRACT) < 1) {
+      UnlockSkill((int) ItemType.SKILL_MISSILE_EXTRACT, false);
     }
   }
 
@@ -384,7 +384,7 @@ public class PlayerScript_DR : CompetitorScript
   public override void MyUpdate() {
     base.MyUpdate();
 
-    if (BaseObjectScript.theMainScript.gameState != (int)MainScript.LOOP.RUNNING) {
+    if (BaseObjectScript.theMainScript.gameState != (int)MainScript_DR.LOOP.RUNNING) {
       return;
     }
 
@@ -396,12 +396,12 @@ public class PlayerScript_DR : CompetitorScript
   public override IEnumerator AdvanceTurn() {
     yield return StartCoroutine(base.AdvanceTurn());
 
-    if (BaseObjectScript.thePlayerScript.IsModActive((int)ObjectsControllerScript.MOD.INCOME)) {
-      GiveMoney(BaseObjectScript.miscFuncs.GetModPower((int) ObjectsControllerScript.MOD.INCOME));
+    if (BaseObjectScript.thePlayerScript.IsModActive((int)ItemType.MOD_MONEY)) {
+      GiveMoney(BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_MONEY));
     }
 
-    if (BaseObjectScript.thePlayerScript.IsModActive((int)ObjectsControllerScript.MOD.RADAR)) {
-      GiveRadarXp(BaseObjectScript.miscFuncs.GetModPower((int) ObjectsControllerScript.MOD.RADAR));
+    if (BaseObjectScript.thePlayerScript.IsModActive((int)ItemType.MOD_RADAR)) {
+      GiveRadarXp(BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_RADAR));
     }
 
     yield return null;
@@ -410,7 +410,7 @@ public class PlayerScript_DR : CompetitorScript
   public int LaunchBonusTile(int theType, int chainLength, float time, float delay) {
     // Returns the number of bonus tiles launched. It returns 0 when the bonus mod is off, the
     // chain is short, or the type is not 1 to 4.
-    if (!BaseObjectScript.thePlayerScript.IsModActive((int)ObjectsControllerScript.MOD.BONUS))
+    if (!BaseObjectScript.thePlayerScript.IsModActive((int)ItemType.MOD_BONUS))
       return 0;
     // Chains below 8 never earn bonus tiles, even when the bonus mod is active.
     if (chainLength < 8)
@@ -449,7 +449,7 @@ public class PlayerScript_DR : CompetitorScript
       // The bonus mod power is read as a percentage of the chain length, and the result is rounded
       // up. Example: chain 10 at power 15 gives 1.5, which becomes 2 tiles. Chains shorter than 8
       // were already rejected above.
-      float num = chainLength * BaseObjectScript.miscFuncs.GetModPower((int) ObjectsControllerScript.MOD.BONUS) * 0.01f;
+      float num = chainLength * BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_BONUS) * 0.01f;
       numTiles = Mathf.CeilToInt(num);
 
       for (int a = 0; a < numTiles; a++) {
@@ -574,7 +574,7 @@ public class PlayerScript_DR : CompetitorScript
         skillWorked = true;
         break;
       default:
-        soundID = (int) MainScript.SOUND.ERROR;
+        soundID = (int) SoundManager.SoundTypes.ERROR;
         break;
     }
 
@@ -595,8 +595,8 @@ public class PlayerScript_DR : CompetitorScript
 
   public void GiveCardMoney(int numCardTilesCleared, float time, float delay) {
     int bonusMoney = BaseObjectScript.thePlayerScript.LaunchBonusTile(4, numCardTilesCleared, time, delay);
-    if (BaseObjectScript.thePlayerScript.IsModActive((int)ObjectsControllerScript.MOD.INTEREST)) {
-      bonusMoney += BaseObjectScript.miscFuncs.GetModPower((int) ObjectsControllerScript.MOD.INTEREST);
+    if (BaseObjectScript.thePlayerScript.IsModActive((int)ItemType.MOD_CHAIN_BASE)) {
+      bonusMoney += BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_CHAIN_BASE);
     }
     // The bonus tiles and interest are added to the cleared count before halving, with integer
     // division rounding down. Example: 9 cleared, 2 bonus and 3 interest gives (9 + 5) / 2 = 7.
@@ -613,10 +613,10 @@ public class PlayerScript_DR : CompetitorScript
     int hpGiven = base.GiveHealth(amount);
 
     // Nothing is paid when healing restores 0, for example at full health.
-    if (hpGiven > 0 && IsModActive((int)ObjectsControllerScript.MOD.LEECH)) {
+    if (hpGiven > 0 && IsModActive((int)ItemType.MOD_HEALTH_BONUS)) {
       // Leech turns the health actually restored, not the health requested, into money at the mod
       // power percent, rounded up. Example: 7 hp at power 20 gives 1.4, which pays 2.
-      float num = hpGiven * BaseObjectScript.miscFuncs.GetModPower((int) ObjectsControllerScript.MOD.LEECH) * 0.01f;
+      float num = hpGiven * BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_HEALTH_BONUS) * 0.01f;
       int numFloored = Mathf.CeilToInt(num);
       GiveMoney(numFloored);
     }
@@ -631,8 +631,8 @@ public class PlayerScript_DR : CompetitorScript
         break;
       case 2: // HP
         amountToGive = amount + BaseObjectScript.thePlayerScript.LaunchBonusTile(awardType, amount, time, delay);
-        if (BaseObjectScript.thePlayerScript.IsModActive((int)ObjectsControllerScript.MOD.INTEREST)) {
-          amountToGive += BaseObjectScript.miscFuncs.GetModPower((int) ObjectsControllerScript.MOD.INTEREST);
+        if (BaseObjectScript.thePlayerScript.IsModActive((int)ItemType.MOD_CHAIN_BASE)) {
+          amountToGive += BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_CHAIN_BASE);
         }
         GiveHealth(amountToGive);
         break;
@@ -640,8 +640,8 @@ public class PlayerScript_DR : CompetitorScript
         amountToGive = amount;
         GiveModifiedRadarXp(amountToGive);
         int totalBonus = BaseObjectScript.thePlayerScript.LaunchBonusTile(awardType, amount, time, delay);
-        if (BaseObjectScript.thePlayerScript.IsModActive((int)ObjectsControllerScript.MOD.INTEREST)) {
-          totalBonus += BaseObjectScript.miscFuncs.GetModPower((int) ObjectsControllerScript.MOD.INTEREST);
+        if (BaseObjectScript.thePlayerScript.IsModActive((int)ItemType.MOD_CHAIN_BASE)) {
+          totalBonus += BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_CHAIN_BASE);
         }
         if (totalBonus > 0) {
           GiveRadarXp(totalBonus);
@@ -649,8 +649,8 @@ public class PlayerScript_DR : CompetitorScript
         break;
       case 4: // MONEY
         amountToGive = amount + BaseObjectScript.thePlayerScript.LaunchBonusTile(awardType, amount, time, delay);
-        if (BaseObjectScript.thePlayerScript.IsModActive((int)ObjectsControllerScript.MOD.INTEREST)) {
-          amountToGive += BaseObjectScript.miscFuncs.GetModPower((int) ObjectsControllerScript.MOD.INTEREST);
+        if (BaseObjectScript.thePlayerScript.IsModActive((int)ItemType.MOD_CHAIN_BASE)) {
+          amountToGive += BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_CHAIN_BASE);
         }
         GiveMoney(amountToGive);
         break;
@@ -692,9 +692,9 @@ public class PlayerScript_DR : CompetitorScript
     // Every battle starts with 25 money, plus the lucky mod power if that mod is equipped.
     money = 25;
 
-    if (IsModActive((int)ObjectsControllerScript.MOD.LUCKY)) {
-      money += BaseObjectScript.miscFuncs.GetModPower((int) ObjectsControllerScript.MOD.LUCKY);
-      xp_radars += BaseObjectScript.miscFuncs.GetModPower((int) ObjectsControllerScript.MOD.LUCKY);
+    if (IsModActive((int)ItemType.MOD_ENDGAME_MONEY)) {
+      money += BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_ENDGAME_MONEY);
+      xp_radars += BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_ENDGAME_MONEY);
       UpdateRadarText();
     }
 
@@ -712,11 +712,11 @@ public class PlayerScript_DR : CompetitorScript
     P31Prefs.setInt("totalDamageTaken", totalDamageTaken);
     P31Prefs.setInt("totalNukesLaunched", totalNukesLaunched);
 
-    for (a = 0; a < (int) ObjectsControllerScript.SKILL.MAXOPTIONS; a++) {
+    for (a = 0; a < (int) ItemType.SKILL_MAXOPTIONS; a++) {
       P31Prefs.setInt("skillLevels" + a, skillLevels[a]);
     }
 
-    for (a = 0; a < (int) ObjectsControllerScript.MOD.MAXOPTIONS; a++) {
+    for (a = 0; a < (int) ItemType.MOD_MAXOPTIONS; a++) {
       P31Prefs.setInt("modLevels" + a, modLevels[a]);
     }
 
@@ -744,8 +744,8 @@ public class PlayerScript_DR : CompetitorScript
     // one mod at level 2 give 3 + 1 = 4 upgrades, so max health is 50 + 12 = 62.
     healthMax += GetNumUpgrades() * 3;
 
-    if (IsModActive((int)ObjectsControllerScript.MOD.LIFE)) {
-      healthMax += BaseObjectScript.miscFuncs.GetModPower((int)ObjectsControllerScript.MOD.LIFE);
+    if (IsModActive((int)ItemType.MOD_MAX_HEALTH)) {
+      healthMax += BaseObjectScript.miscFuncs.GetModPower((int)ItemType.MOD_MAX_HEALTH);
     }
 
     // Health is refilled to the new maximum, so calling this also fully heals the player.
@@ -803,7 +803,7 @@ public class PlayerScript_DR : CompetitorScript
   private void DeletePlayerPrefKeys() {
     // This loop uses the skill count for all four key families. The mod and active-slot keys are
     // therefore only removed up to that count.
-    for (int a = 0; a < (int) ObjectsControllerScript.SKILL.MAXOPTIONS; a++) {
+    for (int a = 0; a < (int) ItemType.SKILL_MAXOPTIONS; a++) {
       P31Prefs.removeObjectForKey("skillLevels" + a);
       P31Prefs.removeObjectForKey("modLevels" + a);
       P31Prefs.removeObjectForKey("activeSkills" + a);

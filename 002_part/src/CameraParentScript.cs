@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of the camera script.
+/// </summary>
+public class CameraParentScript : BaseObjectScript
+{
+}
