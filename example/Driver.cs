@@ -14,7 +14,6 @@ public class Driver
 	HashSet<GameObject> shownMenus = new HashSet<GameObject>();
 	string shownBoard = string.Empty;
 	int soundsSeen = 0;
-	int urlsSeen = 0;
 	int errorsSeen = 0;
 
 	public bool Quit { get { return Application.isQuitting; } }
@@ -229,10 +228,6 @@ public class Driver
 			if (s != "sfx_" + MainParentScript.SOUND_TYPING) sounds.Add(s);
 		}
 		if (sounds.Count > 0) output.WriteLine("  sounds: " + string.Join(", ", sounds));
-		for (; urlsSeen < Application.openedURLs.Count; urlsSeen++)
-		{
-			output.WriteLine("  opened address: " + Application.openedURLs[urlsSeen]);
-		}
 		for (; errorsSeen < Engine.Errors.Count; errorsSeen++)
 		{
 			output.WriteLine("  error: " + Engine.Errors[errorsSeen].GetType().Name + ": " + Engine.Errors[errorsSeen].Message);

@@ -22,9 +22,7 @@ public static partial class Scene
 		Engine.MakingPrefabs = true;
 		hud.MenuSet_Intro = IntroMenu();
 		hud.MenuSet_MainMenu = MainMenu();
-		hud.MenuSet_Options = SimpleMenu<MenuSetScript_DR>("MenuSet_Options", "button_Music", "Music", "button_Music_Up", "Music +",
-			"button_Music_Down", "Music -", "button_Sound", "Sound", "button_Sound_Up", "Sound +", "button_Sound_Down", "Sound -",
-			"button_ScanLines", "Scan Lines", "button_OpenResetConfirm", "Reset Game", "button_Back", "Back").gameObject;
+		hud.MenuSet_Options = OptionsMenu();
 		hud.MenuSet_ResetGame = SimpleMenu<MenuSetScript_DR>("MenuSet_ResetGame", "button_DeletePrefs", "Delete All Data", "button_Back", "Back").gameObject;
 		hud.MenuSet_About = SimpleMenu<MenuSetScript_DR>("MenuSet_About", "button_Beep_Alex", "Alex", "button_Beep_Thanks", "Thanks",
 			"button_Beep_Jordan", "Jordan", "button_Beep_Casey", "Casey", "button_BuyMovie", "Movie", "button_Back", "Back").gameObject;
@@ -50,6 +48,21 @@ public static partial class Scene
 			Button(menu.gameObject, buttons[i], buttons[i + 1], Row(i / 2));
 		}
 		return menu;
+	}
+
+	static GameObject OptionsMenu()
+	{
+		MenuSetScript_DR menu = SimpleMenu<MenuSetScript_DR>("MenuSet_Options", "button_Music", "Music", "button_Music_Up", "Music +",
+			"button_Music_Down", "Music -", "button_Sound", "Sound", "button_Sound_Up", "Sound +", "button_Sound_Down", "Sound -",
+			"button_ScanLines", "Scan Lines", "button_OpenResetConfirm", "Reset Game", "button_Back", "Back");
+		// The volume steps write their setting's label on the Music or Sound button.
+		Clickable[] buttons = menu.GetComponentsInChildren<Clickable>();
+		foreach (Clickable c in buttons)
+		{
+			if (c.name.StartsWith("button_Music_")) c.associatedTextScript = buttons[0].associatedTextScript;
+			if (c.name.StartsWith("button_Sound_")) c.associatedTextScript = buttons[3].associatedTextScript;
+		}
+		return menu.gameObject;
 	}
 
 	static GameObject IntroMenu()

@@ -134,7 +134,10 @@ public class MainParentScript : BaseObjectScript
 		{
 			// Resumes the paused track, or starts it again if it had stopped.
 			musicSource.volume = musicVolume;
-			musicSource.Play();
+			if (!musicSource.isPlaying)
+			{
+				musicSource.Play();
+			}
 		}
 		else
 		{
