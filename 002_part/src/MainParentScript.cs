@@ -50,7 +50,7 @@ public class MainParentScript : BaseObjectScript
 		theObjectsControllerScript = (ObjectsController_DR)Object.FindObjectOfType(typeof(ObjectsController_DR));
 		miscFuncs = (MiscFunctionsScript_DR)Object.FindObjectOfType(typeof(MiscFunctionsScript_DR));
 
-		// Volumes are saved as the number of 10% steps below full, so a fresh save plays at 100%.
+		// A fresh save plays at full volume.
 		musicEnabled = P31Prefs.getInt("musicOff") == 0;
 		soundEnabled = P31Prefs.getInt("soundOff") == 0;
 		musicVolume = 1.0f - 0.1f * P31Prefs.getInt("musicVolumeSteps");
@@ -150,10 +150,18 @@ public class MainParentScript : BaseObjectScript
 
 	void SetMusicVolume(float volume)
 	{
-		int steps = Mathf.Clamp(Mathf.RoundToInt((1.0f - volume) * 10), 0, 10);
-		musicVolume = 1.0f - 0.1f * steps;
-		P31Prefs.setInt("musicVolumeSteps", steps);
+		musicVolume = SaveVolume(volume, "musicVolumeSteps");
 		if (musicSource != null) musicSource.volume = musicVolume;
+	}
+
+	/// <summary>
+	/// Volumes move in steps of 10% and are saved as the number of steps below full.
+	/// </summary>
+	float SaveVolume(float volume, string key)
+	{
+		int steps = Mathf.Clamp(Mathf.RoundToInt((1.0f - volume) * 10), 0, 10);
+		P31Prefs.setInt(key, steps);
+		return 1.0f - 0.1f * steps;
 	}
 
 	public void StartMenuMusic() { PlayMusic(music_menu); }
@@ -200,15 +208,8 @@ public class MainParentScript : BaseObjectScript
 		P31Prefs.setInt("soundOff", enabled ? 0 : 1);
 	}
 
-	public void IncreaseSoundVolume() { SetSoundVolume(soundVolume + 0.1f); }
-	public void DecreaseSoundVolume() { SetSoundVolume(soundVolume - 0.1f); }
-
-	void SetSoundVolume(float volume)
-	{
-		int steps = Mathf.Clamp(Mathf.RoundToInt((1.0f - volume) * 10), 0, 10);
-		soundVolume = 1.0f - 0.1f * steps;
-		P31Prefs.setInt("soundVolumeSteps", steps);
-	}
+	public void IncreaseSoundVolume() { soundVolume = SaveVolume(soundVolume + 0.1f, "soundVolumeSteps"); }
+	public void DecreaseSoundVolume() { soundVolume = SaveVolume(soundVolume - 0.1f, "soundVolumeSteps"); }
 
 	public void PlayThisSound(int soundId, bool randomPitch)
 	{
