@@ -190,6 +190,9 @@ public static partial class Scene
 		menu.instructionsObj_skills_replay = Panel(menu.toolTipContainer, "instructions_skills_replay", "Replay for tactics");
 		menu.button_prev = Button(root, "button_Prev", "Prev", new Vector3(-2.4f, -3.0f, 0));
 		menu.button_next = Button(root, "button_Next", "Next", new Vector3(2.4f, -3.0f, 0));
+		// The tooltip types only its panel and its accept button; the arrows keep their labels.
+		menu.button_prev.associatedTextScript.revealTextAtEndOfMenuShowAnim = false;
+		menu.button_next.associatedTextScript.revealTextAtEndOfMenuShowAnim = false;
 		menu.acceptButton = Button(root, "button_Back", "OK", new Vector3(0, -3.8f, 0));
 		return root;
 	}
