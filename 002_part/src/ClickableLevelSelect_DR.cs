@@ -19,6 +19,7 @@ public class ClickableLevelSelect_DR : Clickable
 	public void SetButtonInfoAndMakeVisible(int num, string theText)
 	{
 		associatedlevelNum = num;
+		SetActiveAndVisible(true);
 		
 		// A saved value above 0 unlocks the level. Otherwise the lock is shown with blank spaces
 		// typed in place of the text.
