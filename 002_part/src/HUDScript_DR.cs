@@ -612,7 +612,7 @@ public class HUDScript_DR : HUDParentScript_DR {
 
 		if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Menu)) {
 			if(!BaseObjectScript.theBoardScript.GetTilesLocked() && pauseCounter <= 0) {
-				if(BaseObjectScript.theMainScript.gameState == 1) {
+				if(BaseObjectScript.theMainScript.gameState == 1 && !BaseObjectScript.thePlayerScript.IsLevelOver()) {
 					KillAllMenuSets();
 					StartCoroutine(LoadMenu(8,0.75f));
 					BaseObjectScript.theBoardScript.FadeTilesOut(0.0f, 0, true, true);
@@ -910,6 +910,7 @@ public class HUDScript_DR : HUDParentScript_DR {
 		levelWon = victory;
 		
 		BaseObjectScript.theBoardScript.LevelFinished();
+		BaseObjectScript.theBoardScript.pauseButton.SetActiveAndVisible(false);
 		
 		firstTimeBeatingLevel = false;
 		// Statuses below 3 mean the level has not been beaten yet. 1 is unlocked or active and 2
@@ -942,6 +943,7 @@ public class HUDScript_DR : HUDParentScript_DR {
 		
 		//Give RAM to player
 		BaseObjectScript.thePlayerScript.GiveRam(totalRamEarned);
+		BaseObjectScript.thePlayerScript.SavePlayerStats();
 		
 		if(victory) {
 			SetupStoryElementForEndOfLevel();
@@ -1218,7 +1220,7 @@ public class HUDScript_DR : HUDParentScript_DR {
 				break;
 				
 			case "button_Pause": case "button_Resume":
-				if(!BaseObjectScript.theBoardScript.GetTilesLocked()) {
+				if(!BaseObjectScript.theBoardScript.GetTilesLocked() && pauseCounter <= 0) {
 					// State 1 is live play, so this pauses. Any other state resumes.
 					if(BaseObjectScript.theMainScript.gameState == 1) {
 						KillAllMenuSets();

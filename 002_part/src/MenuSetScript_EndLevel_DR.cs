@@ -51,6 +51,7 @@ public class MenuSetScript_EndLevel_DR : MenuSetScript_DR
 
 		sprite_unlockedItem.renderer.enabled = false;
 		slicedSprite_unlockedItem.renderer.enabled = false;
+		button_nextLevel.SetActiveAndVisible(false);
 
 		originalUnlockItemScale = sprite_unlockedItem.scale;
 
@@ -274,6 +275,7 @@ public class MenuSetScript_EndLevel_DR : MenuSetScript_DR
 		// No next level button is revealed past level 43.
 		if(theHudScript.levelWon == true && theHudScript.GetCurrentLevelNum() < 44)
 		{
+			button_nextLevel.SetActiveAndVisible(true);
 			StartCoroutine(button_nextLevel.textScript.RevealText_TypingStyle());
 		}
 	}
