@@ -190,6 +190,13 @@ public class CompetitorScript : BaseObjectScript
 	public void Reveal()
 	{
 		SetVisible(true);
+		// On card levels the opponent's card counter stands in for its health meter.
+		if (this == theOpponentScript && theBoardScript.IsTileModeCard())
+		{
+			healthMeterSprite.renderer.enabled = false;
+			healthOutlineSprite.renderer.enabled = false;
+			text_health.renderer.enabled = false;
+		}
 		ComputeHealthMeter();
 		UpdateMoneyText();
 		UpdateRadarText();
