@@ -10,13 +10,13 @@ public class TextScript_DR : BaseObjectScript
 	public tk2dTextMesh textMesh;
 	public tk2dSlicedSprite button_slicedSprite;
 	public bool revealTextAtEndOfMenuShowAnim = true;
-	public int charsPerFrame = 2;
+	const int CHARS_PER_FRAME = 2;
 
 	[HideInInspector]
 	public bool isTyping = false;
 
 	string fullText = null;
-	// Raised by every clear or instant set, so a reveal still running from before stops.
+	// Raised by every reveal, clear or instant set, so a reveal still running from before stops.
 	int revealNum = 0;
 
 	void Awake()
@@ -48,7 +48,7 @@ public class TextScript_DR : BaseObjectScript
 			{
 				yield break;
 			}
-			shown = Mathf.Min(shown + charsPerFrame, text.Length);
+			shown = Mathf.Min(shown + CHARS_PER_FRAME, text.Length);
 			ShowText(text.Substring(0, shown));
 			if (Time.frameCount % 3 == 0)
 			{
