@@ -219,6 +219,13 @@ public class Driver
 				output.WriteLine("  " + (mesh.name == "FloatingText" ? "floating" : PathOf(mesh.transform)) + ": " + text.Replace("\n", " | "));
 			}
 		}
+		foreach (tk2dTextMesh mesh in shownTexts.Keys)
+		{
+			if (mesh != null && !texts.ContainsKey(mesh) && IsShown(mesh.gameObject) && Plain(mesh.text).Trim().Length == 0)
+			{
+				output.WriteLine("  " + PathOf(mesh.transform) + ": (cleared)");
+			}
+		}
 		shownTexts = texts;
 
 		List<string> sounds = new List<string>();
