@@ -214,7 +214,7 @@ public class BoardScript_DR : BaseObjectScript
 	int GetRandomPlayerTileType()
 	{
 		int theType = Random.Range(TileType.MISSILE, TileType.MONEY + 1);
-		if (theType == TileType.MISSILE && CountTiles(TileType.MISSILE) >= numMissilesOnBoardMax)
+		if (theType == TileType.MISSILE && FindCells((r, c) => GetChainType(r, c) == TileType.MISSILE).Count >= numMissilesOnBoardMax)
 		{
 			theType = Random.Range(TileType.HEALTH, TileType.MONEY + 1);
 		}
@@ -287,30 +287,20 @@ public class BoardScript_DR : BaseObjectScript
 		return (theType >= TileType.MISSILE && theType <= TileType.MONEY) ? theType : TileType.NONE;
 	}
 
-	int CountTiles(int chainType)
+	/// <summary>
+	/// The cells, as row * NUM_COLS + column, whose tile passes the test.
+	/// </summary>
+	List<int> FindCells(System.Func<int, int, bool> matches)
 	{
-		int num = 0;
+		List<int> cells = new List<int>();
 		for (int r = 0; r < NUM_ROWS; r++)
 		{
 			for (int c = 0; c < NUM_COLS; c++)
 			{
-				if (GetChainType(r, c) == chainType) num++;
+				if (matches(r, c)) cells.Add(r * NUM_COLS + c);
 			}
 		}
-		return num;
-	}
-
-	int CountEnemyTiles()
-	{
-		int num = 0;
-		for (int r = 0; r < NUM_ROWS; r++)
-		{
-			for (int c = 0; c < NUM_COLS; c++)
-			{
-				if (IsEnemyTile(r, c)) num++;
-			}
-		}
-		return num;
+		return cells;
 	}
 
 	/// <summary>
@@ -573,7 +563,7 @@ public class BoardScript_DR : BaseObjectScript
 			SpawnTile(cell / NUM_COLS, cell % NUM_COLS);
 		}
 
-		if (tutorialManagerActive && !tutorialEnemyTipShown && CountTilesOfType(TileType.VISIBLE_ENEMY_3) > 0)
+		if (tutorialManagerActive && !tutorialEnemyTipShown && FindCells((r, c) => tileTypes[r, c] == TileType.VISIBLE_ENEMY_3).Count > 0)
 		{
 			tutorialEnemyTipShown = true;
 			needMissileForTutorial = false;
@@ -582,19 +572,6 @@ public class BoardScript_DR : BaseObjectScript
 
 		ScrubTileText();
 		theObjectsControllerScript.StartCoroutine("AdvanceTurn");
-	}
-
-	int CountTilesOfType(int theType)
-	{
-		int num = 0;
-		for (int r = 0; r < NUM_ROWS; r++)
-		{
-			for (int c = 0; c < NUM_COLS; c++)
-			{
-				if (tileTypes[r, c] == theType) num++;
-			}
-		}
-		return num;
 	}
 
 	/// <summary>
@@ -731,7 +708,7 @@ public class BoardScript_DR : BaseObjectScript
 		{
 			theHudScript.StartCoroutine(theHudScript.ComputeUpgrades());
 		}
-		if (IsTileModeCard() && theOpponentScript.numEnemyCardTiles <= 0 && CountEnemyTiles() == 0)
+		if (IsTileModeCard() && theOpponentScript.numEnemyCardTiles <= 0 && FindCells(IsEnemyTile).Count == 0)
 		{
 			thePlayerScript.LevelWon();
 		}
@@ -972,14 +949,7 @@ public class BoardScript_DR : BaseObjectScript
 	/// </summary>
 	void ExtractTiles(int chainType, int enemyType, int power, Vector3 pos)
 	{
-		List<int> cells = new List<int>();
-		for (int r = 0; r < NUM_ROWS; r++)
-		{
-			for (int c = 0; c < NUM_COLS; c++)
-			{
-				if (GetChainType(r, c) == chainType) cells.Add(r * NUM_COLS + c);
-			}
-		}
+		List<int> cells = FindCells((r, c) => GetChainType(r, c) == chainType);
 		if (cells.Count > 0)
 		{
 			AwardTiles(chainType, cells.Count, pos);
@@ -1016,14 +986,7 @@ public class BoardScript_DR : BaseObjectScript
 	/// </summary>
 	void ConvertRandomTilesToMissiles(int num)
 	{
-		List<int> cells = new List<int>();
-		for (int r = 0; r < NUM_ROWS; r++)
-		{
-			for (int c = 0; c < NUM_COLS; c++)
-			{
-				if (GetChainType(r, c) > TileType.MISSILE) cells.Add(r * NUM_COLS + c);
-			}
-		}
+		List<int> cells = FindCells((r, c) => GetChainType(r, c) > TileType.MISSILE);
 		for (int i = 0; i < num && cells.Count > 0; i++)
 		{
 			int pick = Random.Range(0, cells.Count);
