@@ -17,7 +17,6 @@ namespace UnityEngine
 		List<string> names = new List<string>();
 		List<AnimationClip> clips = new List<AnimationClip>();
 		AnimationClip current;
-		string currentName;
 		float time;
 		int nextEvent;
 		int plays;
@@ -27,11 +26,6 @@ namespace UnityEngine
 		public bool isPlaying
 		{
 			get { return playing; }
-		}
-
-		public bool IsPlaying(string name)
-		{
-			return playing && currentName == name;
 		}
 
 		public void AddClip(AnimationClip clip, string newName)
@@ -59,7 +53,7 @@ namespace UnityEngine
 		{
 			if (clip == null)
 				return false;
-			Begin(clip, clip.name);
+			Begin(clip);
 			return true;
 		}
 
@@ -72,20 +66,14 @@ namespace UnityEngine
 				Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!");
 				return false;
 			}
-			Begin(found, animation);
+			Begin(found);
 			return true;
 		}
 
-		public void Stop()
-		{
-			playing = false;
-		}
-
-		void Begin(AnimationClip c, string name)
+		void Begin(AnimationClip c)
 		{
 			autoChecked = true;
 			current = c;
-			currentName = name;
 			time = 0f;
 			nextEvent = 0;
 			playing = true;
@@ -139,10 +127,6 @@ namespace UnityEngine
 	{
 		List<AnimationEvent> m_events = new List<AnimationEvent>();
 
-		public AnimationClip()
-		{
-		}
-
 		public AnimationClip(string name, float length)
 		{
 			this.name = name;
@@ -156,12 +140,6 @@ namespace UnityEngine
 		public AnimationEvent[] events
 		{
 			get { return m_events.ToArray(); }
-			set
-			{
-				m_events = new List<AnimationEvent>();
-				foreach (AnimationEvent e in value)
-					AddEvent(e);
-			}
 		}
 
 		public void AddEvent(AnimationEvent evt)
@@ -178,10 +156,6 @@ namespace UnityEngine
 	{
 		public float time;
 		public string functionName;
-
-		public AnimationEvent()
-		{
-		}
 
 		public AnimationEvent(float time, string functionName)
 		{

@@ -26,18 +26,8 @@ namespace UnityEngine
 
 		public AnimationCurve(params Keyframe[] keys)
 		{
-			this.keys = keys;
-		}
-
-		public Keyframe[] keys
-		{
-			get { return m_keys.ToArray(); }
-			set
-			{
-				m_keys = new List<Keyframe>();
-				foreach (Keyframe k in value)
-					AddKey(k);
-			}
+			foreach (Keyframe k in keys)
+				AddKey(k);
 		}
 
 		public int AddKey(Keyframe key)

@@ -10,8 +10,6 @@ namespace UnityEngine
 	{
 		public float orthographicSize { get; set; } = 5f;
 
-		public bool orthographic { get; set; } = true;
-
 		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 
 

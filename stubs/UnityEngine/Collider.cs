@@ -50,12 +50,5 @@ namespace UnityEngine
 		{
 			get { return center + extents; }
 		}
-
-		/// <summary>Edges count as inside.</summary>
-		public bool Contains(Vector3 point)
-		{
-			Vector3 lo = min, hi = max;
-			return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
-		}
 	}
 }

@@ -1,6 +1,4 @@
 // Stand-in for the engine's Component and Behaviour: what a component reaches through its GameObject.
-using System;
-
 namespace UnityEngine
 {
 	public class Component : Object
@@ -28,11 +26,6 @@ namespace UnityEngine
 		{
 			get { return m_gameObject.tag; }
 			set { m_gameObject.tag = value; }
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return m_gameObject.GetComponent(type);
 		}
 
 		public T GetComponent<T>() where T : Component
@@ -68,21 +61,6 @@ namespace UnityEngine
 		public Animation animation
 		{
 			get { return m_gameObject.animation; }
-		}
-
-		public AudioSource audio
-		{
-			get { return m_gameObject.audio; }
-		}
-
-		public void SendMessage(string methodName)
-		{
-			m_gameObject.SendMessage(methodName);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			m_gameObject.SendMessage(methodName, value);
 		}
 
 		/// <summary>Sent once, when the component first is on an active scene object.</summary>

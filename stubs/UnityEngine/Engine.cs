@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -27,9 +26,6 @@ namespace UnityEngine
 
 		/// <summary>Errors thrown inside the game's messages and coroutines. They are printed and the loop goes on, as in the engine.</summary>
 		public static readonly List<Exception> Errors = new List<Exception>();
-
-		/// <summary>When true, such an error is thrown on instead of only being recorded.</summary>
-		public static bool ThrowErrors;
 
 		/// <summary>While true, new GameObjects are prefabs: outside the scene, never sent messages, copied into it by Instantiate.</summary>
 		public static bool MakingPrefabs;
@@ -123,11 +119,6 @@ namespace UnityEngine
 		public static void SendFocus(bool focus)
 		{
 			Broadcast("OnApplicationFocus", focus);
-		}
-
-		public static void SendPause(bool pause)
-		{
-			Broadcast("OnApplicationPause", pause);
 		}
 
 		internal static void Broadcast(string message, object value)
@@ -303,8 +294,6 @@ namespace UnityEngine
 				Errors.Add(e);
 				Debug.LogException(e);
 			}
-			if (ThrowErrors)
-				ExceptionDispatchInfo.Capture(e).Throw();
 		}
 
 		/// <summary>Awake, Start, Update, LateUpdate: parameterless; one returning IEnumerator runs as a coroutine.</summary>

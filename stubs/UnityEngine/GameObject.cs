@@ -16,10 +16,6 @@ namespace UnityEngine
 		internal bool m_active = true;
 		readonly Transform m_transform;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		/// <summary>Makes an object in the scene (or a prefab while Engine.MakingPrefabs is on).</summary>
 		public GameObject(string name) : this(name, true)
 		{
@@ -156,11 +152,6 @@ namespace UnityEngine
 		public Animation animation
 		{
 			get { return GetComponent<Animation>(); }
-		}
-
-		public AudioSource audio
-		{
-			get { return GetComponent<AudioSource>(); }
 		}
 
 		/// <summary>Calls the named method on every script of this object that has it (not if inactive).</summary>

@@ -22,8 +22,8 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Read by the game; set between frames with SetMouse, SetMousePosition and PressKey. The
-	/// "Down" and "Up" edges last for the next frame only.
+	/// Read by the game; set between frames with SetMouse and PressKey. A key's
+	/// "Down" edge lasts for the next frame only.
 	/// </summary>
 	public static class Input
 	{
@@ -31,8 +31,6 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
 		static readonly bool[] mouseHeld = new bool[3];
-		static readonly bool[] mouseDown = new bool[3];
-		static readonly bool[] mouseUp = new bool[3];
 
 		/// <summary>In pixels, from the bottom left of the screen.</summary>
 		public static Vector3 mousePosition { get; private set; }
@@ -43,16 +41,8 @@ namespace UnityEngine
 			get { return held.Count > 0 || mouseHeld[0] || mouseHeld[1] || mouseHeld[2]; }
 		}
 
-		public static bool anyKeyDown
-		{
-			get { return down.Count > 0 || mouseDown[0] || mouseDown[1] || mouseDown[2]; }
-		}
-
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetMouseButton(int button) { return mouseHeld[button]; }
-		public static bool GetMouseButtonDown(int button) { return mouseDown[button]; }
-		public static bool GetMouseButtonUp(int button) { return mouseUp[button]; }
 
 		/// <summary>Test hook: the key goes down for the next frame and is let go after it.</summary>
 		public static void PressKey(KeyCode key)
@@ -62,25 +52,11 @@ namespace UnityEngine
 			pressed.Add(key);
 		}
 
-		public static void SetMousePosition(Vector3 position)
-		{
-			mousePosition = position;
-		}
-
 		/// <summary>Test hook: moves the pointer and holds or lets go of the left button.</summary>
 		public static void SetMouse(Vector3 position, bool buttonDown)
 		{
 			mousePosition = position;
-			SetMouseButton(0, buttonDown);
-		}
-
-		public static void SetMouseButton(int button, bool buttonDown)
-		{
-			if (buttonDown && !mouseHeld[button])
-				mouseDown[button] = true;
-			if (!buttonDown && mouseHeld[button])
-				mouseUp[button] = true;
-			mouseHeld[button] = buttonDown;
+			mouseHeld[0] = buttonDown;
 		}
 
 		internal static void EndFrame()
@@ -89,11 +65,6 @@ namespace UnityEngine
 			foreach (KeyCode key in pressed)
 				held.Remove(key);
 			pressed.Clear();
-			for (int i = 0; i < 3; i++)
-			{
-				mouseDown[i] = false;
-				mouseUp[i] = false;
-			}
 		}
 
 		internal static void Reset()
@@ -102,11 +73,7 @@ namespace UnityEngine
 			down.Clear();
 			pressed.Clear();
 			for (int i = 0; i < 3; i++)
-			{
 				mouseHeld[i] = false;
-				mouseDown[i] = false;
-				mouseUp[i] = false;
-			}
 			mousePosition = Vector3.zero;
 		}
 	}

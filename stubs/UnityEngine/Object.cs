@@ -213,10 +213,5 @@ namespace UnityEngine
 			Object[] found = FindObjectsOfType(type);
 			return found.Length > 0 ? found[0] : null;
 		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T));
-		}
 	}
 }

@@ -8,15 +8,9 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, int> values = new Dictionary<string, int>();
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return values.TryGetValue(key, out int v) ? v : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
-
-		public static void Save()
-		{
-		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for 2D Toolkit's text mesh: the text shows once committed (committedText is what the screen has).
+// Stand-in for 2D Toolkit's text mesh: the text, its colours and scale; art is blank, so Commit has nothing to draw.
 using UnityEngine;
 
 [RequireComponent(typeof(Renderer))]
@@ -13,11 +13,7 @@ public class tk2dTextMesh : MonoBehaviour
 
 	public Vector3 scale { get; set; } = Vector3.one;
 
-	/// <summary>The text as of the last Commit.</summary>
-	public string committedText { get; private set; } = "";
-
 	public void Commit()
 	{
-		committedText = text;
 	}
 }
