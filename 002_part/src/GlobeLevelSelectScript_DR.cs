@@ -10,8 +10,6 @@ public class GlobeLevelSelectScript_DR : MonoBehaviour
 	// The globe's turn, in degrees, for each opponent 0 to 6.
 	public float[] enemyCountryAngles = { 0, 50, 100, 150, 200, 250, 300 };
 
-	[HideInInspector] public float currentAngle = 0;
-
 	public void RevealGlobe()
 	{
 		if (globeSprite != null) globeSprite.renderer.enabled = true;
@@ -21,6 +19,6 @@ public class GlobeLevelSelectScript_DR : MonoBehaviour
 	public void RotateToEnemyCountry()
 	{
 		int enemyNum = Mathf.Clamp(BaseObjectScript.theHudScript.GetCurrentEnemyNum(), 0, enemyCountryAngles.Length - 1);
-		currentAngle = enemyCountryAngles[enemyNum];
+		transform.localEulerAngles = new Vector3(0, 0, enemyCountryAngles[enemyNum]);
 	}
 }

@@ -127,6 +127,7 @@ public class HUDParentScript_DR : BaseObjectScript
 		GameObject obj = new GameObject("FloatingText");
 		obj.transform.parent = transform;
 		obj.transform.position = pos;
+		obj.transform.localEulerAngles = new Vector3(0, 0, angle);
 		tk2dTextMesh mesh = obj.AddComponent<tk2dTextMesh>();
 		mesh.text = text;
 		mesh.scale = new Vector3(scale, scale, 1);
