@@ -82,7 +82,7 @@ public class OpponentScript_DR : CompetitorScript
 		if (killed)
 		{
 			// The globe effects play only when the hit was applied. The punch is added only when
-			// the damage comes from a sealed tile.
+			// the damage is an attack, which all pass Redline.
 			BaseObjectScript.theObjectsControllerScript.theGlobeObj.ActivateWhiteFx(damage);
 			
 			if (damageType == (int)FxScript_DR.FxType.Redline)

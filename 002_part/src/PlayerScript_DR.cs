@@ -352,7 +352,7 @@ public class PlayerScript_DR : CompetitorScript
       activeMods[a] = P31Prefs.getInt("activeMods" + a);
     }
 
-    // Armor is always unlocked, so a fresh save starts with at least that skill.
+    // Missile Extraction is always unlocked, so a fresh save starts with at least that skill.
     if (GetSkillLevel((int) ItemType.SKILL_MISSILE_EXTRACT) < 1) {
       UnlockSkill((int) ItemType.SKILL_MISSILE_EXTRACT, false);
     }
@@ -598,8 +598,8 @@ public class PlayerScript_DR : CompetitorScript
     if (BaseObjectScript.thePlayerScript.IsModActive((int)ItemType.MOD_CHAIN_BASE)) {
       bonusMoney += BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_CHAIN_BASE);
     }
-    // The bonus tiles and interest are added to the cleared count before halving, with integer
-    // division rounding down. Example: 9 cleared, 2 bonus and 3 interest gives (9 + 5) / 2 = 7.
+    // The bonus tiles and the base chain mod are added to the cleared count before halving, with integer
+    // division rounding down. Example: 9 cleared, 2 bonus and 3 base chain gives (9 + 5) / 2 = 7.
     int totalMoney = (bonusMoney + numCardTilesCleared) / 2;
     GiveMoney(totalMoney);
   }
@@ -614,7 +614,7 @@ public class PlayerScript_DR : CompetitorScript
 
     // Nothing is paid when healing restores 0, for example at full health.
     if (hpGiven > 0 && IsModActive((int)ItemType.MOD_HEALTH_BONUS)) {
-      // Leech turns the health actually restored, not the health requested, into money at the mod
+      // Healthy Bonus turns the health actually restored, not the health requested, into money at the mod
       // power percent, rounded up. Example: 7 hp at power 20 gives 1.4, which pays 2.
       float num = hpGiven * BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_HEALTH_BONUS) * 0.01f;
       int numFloored = Mathf.CeilToInt(num);
@@ -689,7 +689,7 @@ public class PlayerScript_DR : CompetitorScript
     numTacticsUsed = 0;
     score = 0;
     SetBonusScore(0);
-    // Every battle starts with 25 money, plus the lucky mod power if that mod is equipped.
+    // Every battle starts with 25 money, plus the Hoarding mod power in money and radar if that mod is equipped.
     money = 25;
 
     if (IsModActive((int)ItemType.MOD_ENDGAME_MONEY)) {
