@@ -210,7 +210,7 @@ public class MenuSetScript_DR : BaseObjectScript
 
 	/// <summary>
 	/// Types mainText, waits, then appends valueText in one step with a tick sound; a skipped
-	/// reveal replaces the waits with one frame.
+	/// reveal shows mainText at once and replaces the waits with one frame.
 	/// </summary>
 	protected IEnumerator RevealIndividualTextWithDelays(TextScript_DR textScriptObj, string mainText, string valueText)
 	{
@@ -222,6 +222,7 @@ public class MenuSetScript_DR : BaseObjectScript
 		}
 		else
 		{
+			textScriptObj.InstantlySetAndShowText(mainText);
 			yield return new WaitForEndOfFrame();
 		}
 

@@ -320,14 +320,13 @@ public class ObjectsController_DR : BaseObjectScript
     }
 
     /// <summary>
-    /// Stops pending turn and damage coroutines by name, then clears the busy flag so a new level
-    /// does not wait on a turn that was cut off.
+    /// Stops this controller's pending turn, damage and opponent gain coroutines (the damage ones
+    /// are started from their iterators, which a stop by name does not reach), then clears the
+    /// busy flag so a new level does not wait on a turn that was cut off.
     /// </summary>
     public void DoLevelEndTasks()
     {
-        StopCoroutine("AdvanceTurn");
-        StopCoroutine("DamagePlayer");
-        StopCoroutine("DamageOpponent");
+        StopAllCoroutines();
         advanceTurnActive = false;
 
         theBoardScript.DoLevelEndTasks();

@@ -84,9 +84,14 @@ public class EndLevelTests : BattleTest
 	public void ALossGivesAFifthOfTheRamNoNextButtonAndNoUnlock()
 	{
 		StartLevel(3);
+		int opponentHealth = BaseObjectScript.theOpponentScript.health;
+		BaseObjectScript.theObjectsControllerScript.AttackOpponent(5, 1f, 1f);
 		BaseObjectScript.thePlayerScript.Damage(999, 1);
 		driver.Wait(1);
 		Assert.Null(Driver.FindButton("button_Pause"));
+		// A key while the end screen comes in skips the typing: each text shows at once.
+		while (!Driver.MenuOpen("MenuSet_LevelEnd")) driver.Wait(0.1f);
+		driver.Key(KeyCode.Space);
 		driver.Wait(14);
 		Assert.Equal("SIMULATION FAILED", Driver.ShownText("text_complete"));
 		Assert.Equal("RAM Acquired: 20kB", Driver.ShownText("text_ramGained"));
@@ -95,6 +100,8 @@ public class EndLevelTests : BattleTest
 		Assert.Equal(120, P31Prefs.getInt("ram"));
 		Assert.Equal(1, P31Prefs.getInt("level3"));
 		Assert.Equal(0, P31Prefs.getInt("level4"));
+		// The attack still on its way when the level was lost never lands.
+		Assert.Equal(opponentHealth, BaseObjectScript.theOpponentScript.health);
 
 		Click("button_Exit");
 		driver.Wait(3);
