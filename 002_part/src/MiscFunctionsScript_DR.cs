@@ -684,7 +684,7 @@ public class MiscFunctionsScript_DR : BaseObjectScript
 						finalCost = 26;
 						break;
 					case 6:
-						finalCost = 38;
+						finalCost = 28;
 						break;
 					case 7:
 						finalCost = 30;
@@ -895,8 +895,6 @@ public class MiscFunctionsScript_DR : BaseObjectScript
 						break;
 				}
 				break;
-			// Health extraction's text table lists 5, 10, 15, 25, 35, 50 against the 10, 15, 20,
-			// 25, 35, 50 here. The two are kept by hand.
 			case ItemType.SKILL_HEALTH_EXTRACT:
 				switch(level)
 				{
@@ -1854,13 +1852,13 @@ public class MiscFunctionsScript_DR : BaseObjectScript
 				switch(level)
 				{
 					case 2:
-						returnString = "^05 ^4Dmg to enemy tiles";
-						break;
-					case 3:
 						returnString = "^010 ^4Dmg to enemy tiles";
 						break;
-					case 4:
+					case 3:
 						returnString = "^015 ^4Dmg to enemy tiles";
+						break;
+					case 4:
+						returnString = "^020 ^4Dmg to enemy tiles";
 						break;
 					case 5:
 						returnString = "^025 ^4Dmg to enemy tiles";

@@ -16,6 +16,7 @@ public class TacticsTests : BoardTest
 			("skillLevels" + ItemType.SKILL_BOMBER, 2), ("activeSkills0", ItemType.SKILL_BOMBER),
 			("skillLevels" + ItemType.SKILL_RADAR_TO_HEALTH, 7), ("activeSkills1", ItemType.SKILL_RADAR_TO_HEALTH),
 			("skillLevels" + ItemType.SKILL_MONEY_TO_MISSILES, 7), ("activeSkills2", ItemType.SKILL_MONEY_TO_MISSILES),
+			("skillLevels" + ItemType.SKILL_HEALTH_EXTRACT, 6), ("activeSkills3", ItemType.SKILL_HEALTH_EXTRACT),
 			("modLevels" + ItemType.MOD_ENDGAME_MONEY, 7), ("activeMods0", ItemType.MOD_ENDGAME_MONEY));
 		Click("button_Play");
 		driver.Wait(3);
@@ -30,7 +31,8 @@ public class TacticsTests : BoardTest
 		Assert.Equal("Bomber\n$20", Driver.ShownText("button_Skill_slot0"));
 		Assert.Equal("Radar To Health\n$35", Driver.ShownText("button_Skill_slot1"));
 		Assert.Equal("Money To Missiles\n$35", Driver.ShownText("button_Skill_slot2"));
-		Assert.Null(Driver.FindButton("button_Skill_slot3"));
+		Assert.Equal("Health Extraction\n$28", Driver.ShownText("button_Skill_slot3"));
+		Assert.Null(Driver.FindButton("button_Skill_slot4"));
 		Assert.Equal(100, Player.GetMoney());
 
 		// Bomber: its power (5 at level 2) straight at the opponent.
