@@ -98,7 +98,7 @@ public class HUDScript_DR : HUDParentScript_DR {
 	/// Menu codes match the cases in LoadMenu: 8 pause, 10 stats manager, 11 level end, 12 story,
 	/// 13 tooltip, 17 defense. Code 0 means no menu.
 	/// </summary>
-	public bool IsStatScreenActive() { return (currentMenu == 9) ? true : false; }
+	public bool IsStatScreenActive() { return (currentMenu == 10) ? true : false; }
 	public bool IsAnyMenuActive() { return (currentMenu > 0) ? true : false; }
 	public bool IsPauseMenuActive() { return (currentMenu == 8) ? true : false; }
 	public bool IsUpgradeMenuActive() { return (currentMenu == 17) ? true : false; }

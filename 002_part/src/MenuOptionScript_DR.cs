@@ -97,7 +97,7 @@ public class MenuOptionScript_DR : Clickable
 		// position.
 		if(transform.parent != null)
 		{
-			targetPos = transform.parent.transform.position + originalLocalPos;
+			targetPos = transform.parent.TransformPoint(originalLocalPos);
 		}
 
 		iTween.MoveTo(gameObject, iTween.Hash("x", targetPos.x, "y", targetPos.y, "z", targetPos.z, 

@@ -503,10 +503,10 @@ public class PlayerScript_DR : CompetitorScript
     // The levelEnded guard makes loss handling run once, even though MyUpdate calls this every
     // frame while health is at or below 0.
     if (!levelEnded) {
+      numDeaths++;
       DoLevelEndTasks();
       isDead = true;
       health = 0;
-      numDeaths++;
       BaseObjectScript.theHudScript.ShowLoseBanner(Random.Range(0, 5));
       BaseObjectScript.theHudScript.StartCoroutine("LevelFinished", false);
     }
@@ -578,8 +578,8 @@ public class PlayerScript_DR : CompetitorScript
         break;
     }
 
+    BaseObjectScript.theMainScript.PlayThisSound(soundID, true);
     if (skillWorked) {
-      BaseObjectScript.theMainScript.PlayThisSound(soundID, true);
       numInstantUseItemsUsed++;
       // The count is capped at 6 so that the radar multiplier in GiveModifiedRadarXp stays
       // positive.

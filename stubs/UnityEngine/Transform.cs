@@ -28,6 +28,12 @@ namespace UnityEngine
 			set { localPosition = m_parent == null ? value : value - m_parent.position; }
 		}
 
+		/// <summary>The world position of a point local to this transform.</summary>
+		public Vector3 TransformPoint(Vector3 localPoint)
+		{
+			return position + localPoint;
+		}
+
 		public Transform parent
 		{
 			get { return m_parent; }
