@@ -612,11 +612,11 @@ public class PlayerScript_DR : CompetitorScript
   public override int GiveHealth(int amount) {
     int hpGiven = base.GiveHealth(amount);
 
-    // Nothing is paid when healing restores 0, for example at full health.
-    if (hpGiven > 0 && IsModActive((int)ItemType.MOD_HEALTH_BONUS)) {
-      // Healthy Bonus turns the health actually restored, not the health requested, into money at the mod
-      // power percent, rounded up. Example: 7 hp at power 20 gives 1.4, which pays 2.
-      float num = hpGiven * BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_HEALTH_BONUS) * 0.01f;
+    // Nothing is paid when all the healing fits under the maximum.
+    if (amount > hpGiven && IsModActive((int)ItemType.MOD_HEALTH_BONUS)) {
+      // Healthy Bonus turns the health that full health turned away into money at the mod power
+      // percent, rounded up. Example: 7 hp over at power 20 gives 1.4, which pays 2.
+      float num = (amount - hpGiven) * BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_HEALTH_BONUS) * 0.01f;
       int numFloored = Mathf.CeilToInt(num);
       GiveMoney(numFloored);
     }

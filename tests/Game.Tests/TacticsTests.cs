@@ -17,7 +17,8 @@ public class TacticsTests : BoardTest
 			("skillLevels" + ItemType.SKILL_RADAR_TO_HEALTH, 7), ("activeSkills1", ItemType.SKILL_RADAR_TO_HEALTH),
 			("skillLevels" + ItemType.SKILL_MONEY_TO_MISSILES, 7), ("activeSkills2", ItemType.SKILL_MONEY_TO_MISSILES),
 			("skillLevels" + ItemType.SKILL_HEALTH_EXTRACT, 6), ("activeSkills3", ItemType.SKILL_HEALTH_EXTRACT),
-			("modLevels" + ItemType.MOD_ENDGAME_MONEY, 7), ("activeMods0", ItemType.MOD_ENDGAME_MONEY));
+			("modLevels" + ItemType.MOD_ENDGAME_MONEY, 7), ("activeMods0", ItemType.MOD_ENDGAME_MONEY),
+			("modLevels" + ItemType.MOD_HEALTH_BONUS, 5), ("activeMods1", ItemType.MOD_HEALTH_BONUS));
 		Click("button_Play");
 		driver.Wait(3);
 		Click("button_Level2");
@@ -52,6 +53,9 @@ public class TacticsTests : BoardTest
 		Assert.Equal(numMissiles, Count('M'));
 
 		Assert.Equal(10, Player.GetMoney());
+		// Healthy Bonus (power 100) pays for health that a full bar turns away.
+		Player.GiveHealth(7);
+		Assert.Equal(17, Player.GetMoney());
 		Assert.Equal(3, Player.numTacticsUsed);
 		// Using tactics takes no turn.
 		Assert.Equal(0, Board.numTurnsTaken);
