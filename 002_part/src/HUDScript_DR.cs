@@ -178,7 +178,7 @@ public class HUDScript_DR : HUDParentScript_DR {
 			   && !BaseObjectScript.theBoardScript.GetTilesLocked()
 			   && BaseObjectScript.theMainScript.gameState == 1
 			   && !storyInProgress
-			   && tipMenu == null) {
+			   && tipMenu == null && pauseCounter <= 0) {
 				//Show pause
 				KillAllMenuSets();
 				StartCoroutine(LoadMenu(8,0.1f));
@@ -498,6 +498,8 @@ public class HUDScript_DR : HUDParentScript_DR {
 				while (instantUseWindowActive) { // The window will close itself once finished
 					yield return new WaitForEndOfFrame();
 				}
+				// A pause closes the window too: the board and pause button stay as the pause left them.
+				if(BaseObjectScript.theMainScript.gameState != 1) yield break;
 				currentMenu = 0;
 				yield return new WaitForSeconds(0.2f);
 				BaseObjectScript.theBoardScript.FadeTilesIn();
@@ -624,9 +626,8 @@ public class HUDScript_DR : HUDParentScript_DR {
 					if(menuObj != null) {
 						GameObject rootMenuObj = GetRootParentObj(menuObj);
 						MenuSetScript_DR menu = rootMenuObj.GetComponent<MenuSetScript_DR>();
-						// This tests menuObj, which was already checked above, so a root without
-						// MenuSetScript_DR would fail at the HideAndDisable call.
-						if(menuObj != null) {
+						// A pause menu that is already closing (its buttons locked) is left to close.
+						if(menu != null && menu.allowButtonClicks) {
 							menu.HideAndDisable("menu_hide_up_kill");
 							SetGamePaused(false);
 							BaseObjectScript.theBoardScript.FadeTilesIn();
@@ -1230,9 +1231,9 @@ public class HUDScript_DR : HUDParentScript_DR {
 						consumedClick = true;
 					} else {
 						GameObject menuObj = GameObject.FindGameObjectWithTag("MenuSet");
-						if(menuObj != null) {
-							// This hides the clicked button's own menu. The found object only
-							// confirms that some menu exists.
+						if(menuObj != null && menu != null) {
+							// This hides the clicked button's own menu, so the board's pause
+							// button, which has none, does nothing here.
 							menu.HideAndDisable("menu_hide_up_kill");
 							SetGamePaused(false);
 							BaseObjectScript.theBoardScript.FadeTilesIn();
@@ -1412,6 +1413,8 @@ public class HUDScript_DR : HUDParentScript_DR {
 						break;
 						
 					case "MenuSet_Tooltip":
+						// Within a second of a pause the tip stays open, as play could not resume.
+						if(BaseObjectScript.theMainScript.gameState != 1 && pauseCounter > 0) break;
 						menu.HideAndDisable("menu_hide_up_kill");
 						MenuSetScript_Tooltip_DR menuScript = menu.GetComponent<MenuSetScript_Tooltip_DR>();
 						if(BaseObjectScript.theMainScript.gameState != 1) { //GAME_STATE_RUNNING is mutable and variable

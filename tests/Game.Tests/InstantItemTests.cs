@@ -52,6 +52,15 @@ public class InstantItemTests : BoardTest
 				break;
 		}
 		Assert.Equal(type == ItemType.HAND_GRENADE ? 2 : 1, Board.numTurnsTaken);
+
+		// A pause closes the window and keeps the pause button hidden.
+		Player.GiveRadarXp(100);
+		Play(FindChain("$HR", true));
+		Assert.True(Driver.MenuOpen("MenuSet_Defense"));
+		driver.Key(KeyCode.Escape);
+		driver.Wait(2);
+		Assert.True(Driver.MenuOpen("MenuSet_Pause"));
+		Assert.Null(Driver.FindButton("button_Pause"));
 		Assert.Empty(Engine.Errors);
 	}
 }

@@ -85,8 +85,23 @@ public class PauseHelpStoryTests : BattleTest
 		Assert.Equal(6, State);
 		driver.Wait(0.5f);
 		Click("button_Resume");
+		// Nor a pause by focus loss within a second of resuming.
+		driver.Focus(false);
 		driver.Wait(1);
 		Assert.False(Driver.MenuOpen("MenuSet_Pause"));
+		Assert.Equal(1, State);
+		Assert.NotNull(Driver.FindButton("button_Pause"));
+
+		// A help tip's OK within a second of pausing keeps the tip open until play can resume.
+		driver.Focus(false);
+		driver.Wait(0.2f);
+		Click("button_Help");
+		driver.Wait(0.45f);
+		Click("button_Back");
+		driver.Wait(0.3f);
+		Assert.True(Driver.MenuOpen("MenuSet_Tooltip"));
+		Click("button_Back");
+		driver.Wait(2);
 		Assert.Equal(1, State);
 		Assert.NotNull(Driver.FindButton("button_Pause"));
 	}
@@ -105,6 +120,8 @@ public class PauseHelpStoryTests : BattleTest
 		Assert.True(Driver.MenuOpen("MenuSet_Pause"));
 		Assert.Equal(6, State);
 		Click("button_Quit");
+		// Escape does not resume the pause menu that is closing.
+		driver.Key(KeyCode.Escape);
 		driver.Wait(3);
 		Assert.True(Driver.MenuOpen("MenuSet_MainMenu"));
 		Assert.Equal(0, State);
@@ -169,6 +186,28 @@ public class PauseHelpStoryTests : BattleTest
 		Assert.False(Driver.MenuOpen("MenuSet_Tooltip"));
 		Assert.Equal(1, State);
 		Assert.NotNull(Driver.FindButton("button_Pause"));
+	}
+
+	[Fact]
+	public void TheBoardsPauseButtonThatATipShowsOverThePauseMenuDoesNothing()
+	{
+		StartAtMainMenu();
+		Click("button_Play");
+		driver.Wait(3);
+		Click("button_Skip");
+		driver.Wait(3);
+		Click("button_Back");
+		driver.Wait(2);
+		Assert.Equal("missiles", ShownTip());
+		driver.Key(KeyCode.Escape);
+		driver.Wait(3);
+		Click("button_Pause");
+		driver.Wait(1);
+		Assert.True(Driver.MenuOpen("MenuSet_Pause"));
+		Click("button_Resume");
+		driver.Wait(2);
+		Assert.Equal(1, State);
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
