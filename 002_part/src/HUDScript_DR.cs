@@ -504,8 +504,8 @@ public class HUDScript_DR : HUDParentScript_DR {
 				yield return new WaitForSeconds(0.2f);
 				BaseObjectScript.theBoardScript.FadeTilesIn();
 			}
-			// The pause button comes back whether or not the upgrade window was shown, but only
-			// while the level is still running.
+			// The pause button comes back whether or not the upgrade window was shown (unless a
+			// pause closed it), but only while the level is still running.
 			BaseObjectScript.theBoardScript.pauseButton.SetActiveAndVisible(true);
 		}
 	}
