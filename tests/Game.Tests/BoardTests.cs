@@ -75,7 +75,7 @@ public abstract class BoardTest : BattleTest
 	}
 }
 
-/// <summary>The battle (job 9): chains, enemy tiles, turns, card levels, winning and losing.</summary>
+/// <summary>The battle: chains, enemy tiles, turns, card levels, winning and losing.</summary>
 public class BoardTests : BoardTest
 {
 	List<string> tipsSeen = new List<string>();

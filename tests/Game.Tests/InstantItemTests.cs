@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The full radar meter's instant item window (job 11).</summary>
+/// <summary>The full radar meter's instant item window.</summary>
 public class InstantItemTests : BoardTest
 {
 	[Fact]

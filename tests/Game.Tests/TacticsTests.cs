@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Tactics in battle (job 10): the tactic buttons, their cost, and the destroy windows.</summary>
+/// <summary>Tactics in battle: the tactic buttons, their cost, and the destroy windows.</summary>
 public class TacticsTests : BoardTest
 {
 	static int Count(char kind) { return Cells().SelectMany(r => r).Count(c => c[0] == kind); }
