@@ -35,13 +35,13 @@ public class OpponentScript_DR : CompetitorScript
 
 		SetDefaultTileStats();
 
-		borderSprite.color = BaseObjectScript.miscFuncs.GetColorForTileType(11);
+		borderSprite.color = BaseObjectScript.miscFuncs.GetColorForTileType(TileType.VISIBLE_ENEMY_3);
 
 		// counter/text
 		cardCounterSprite.gameObject.active = true;
 		cardCounterText.gameObject.active = true;
 
-		cardCounterSprite.color = BaseObjectScript.miscFuncs.GetColorForTileType(11);
+		cardCounterSprite.color = BaseObjectScript.miscFuncs.GetColorForTileType(TileType.VISIBLE_ENEMY_3);
 		cardCounterText.color = Color.white;
 		cardCounterText.color2 = Color.white;
 		
@@ -77,9 +77,9 @@ public class OpponentScript_DR : CompetitorScript
 	
 	public override bool Damage(int damage, int damageType)
 	{
-		bool killed = base.Damage(damage, damageType);
+		bool didDamage = base.Damage(damage, damageType);
 
-		if (killed)
+		if (didDamage)
 		{
 			// The globe effects play only when the hit was applied. The punch is added only when
 			// the damage is an attack, which all pass Redline.
@@ -91,7 +91,7 @@ public class OpponentScript_DR : CompetitorScript
 			}
 		}
 
-		return killed;
+		return didDamage;
 	}
 	
 	protected override void Kill(int damageType)
@@ -393,8 +393,8 @@ public class OpponentScript_DR : CompetitorScript
 			// threshold in GetEnemyTileType.
 			xp_radars = 25 + 3 * (theLevel - 18 + 1);
 			money = 10 + 3 * (theLevel - 18 + 1);
-			xp_radars = (int)Mathf.Clamp(xp_radars, 0, 90);
-			money = (int)Mathf.Clamp(money, 0, 90);
+			xp_radars = Mathf.Clamp(xp_radars, 0, 90);
+			money = Mathf.Clamp(money, 0, 90);
 		}
 	}
 	
@@ -445,8 +445,8 @@ public class OpponentScript_DR : CompetitorScript
 		SetDefaultTileStats();
 		
 		SetMaxHealth(BaseObjectScript.theHudScript.GetCurrentLevelNum());
-		int base_min = 0;
-		int base_max = 0;
+		int potencyMin = 0;
+		int potencyMax = 0;
 		string theString;
 
 		switch (BaseObjectScript.theHudScript.GetCurrentLevelNum())
@@ -469,21 +469,21 @@ public class OpponentScript_DR : CompetitorScript
 
 		// The strongest a tile can get is base plus power times lifetime. For a level 4 missile
 		// outside card mode: 16 + 2*3 = 22 up to 18 + 4*5 = 38, before the difficulty modifier.
-		base_min = this.base_min[TileType.VISIBLE_ENEMY_3] + this.power_min[TileType.VISIBLE_ENEMY_3] * lifetime_min[TileType.VISIBLE_ENEMY_3];
-		base_max = this.base_max[TileType.VISIBLE_ENEMY_3] + this.power_max[TileType.VISIBLE_ENEMY_3] * lifetime_max[TileType.VISIBLE_ENEMY_3];
-		theString = "Level " + BaseObjectScript.theHudScript.GetCurrentLevelNum() + "  MISSILE: " + base_min * BaseObjectScript.theMainScript.GetDifficultyModifier() + "->" + base_max * BaseObjectScript.theMainScript.GetDifficultyModifier();
+		potencyMin = this.base_min[TileType.VISIBLE_ENEMY_3] + this.power_min[TileType.VISIBLE_ENEMY_3] * lifetime_min[TileType.VISIBLE_ENEMY_3];
+		potencyMax = this.base_max[TileType.VISIBLE_ENEMY_3] + this.power_max[TileType.VISIBLE_ENEMY_3] * lifetime_max[TileType.VISIBLE_ENEMY_3];
+		theString = "Level " + BaseObjectScript.theHudScript.GetCurrentLevelNum() + "  MISSILE: " + potencyMin * BaseObjectScript.theMainScript.GetDifficultyModifier() + "->" + potencyMax * BaseObjectScript.theMainScript.GetDifficultyModifier();
 
-		base_min = this.base_min[TileType.VISIBLE_ENEMY_4] + this.power_min[TileType.VISIBLE_ENEMY_4] * lifetime_min[TileType.VISIBLE_ENEMY_4];
-		base_max = this.base_max[TileType.VISIBLE_ENEMY_4] + this.power_max[TileType.VISIBLE_ENEMY_4] * lifetime_max[TileType.VISIBLE_ENEMY_4];
-		theString = theString + "  HEALTH: " + base_min * BaseObjectScript.theMainScript.GetDifficultyModifier() + "->" + base_max * BaseObjectScript.theMainScript.GetDifficultyModifier();
+		potencyMin = this.base_min[TileType.VISIBLE_ENEMY_4] + this.power_min[TileType.VISIBLE_ENEMY_4] * lifetime_min[TileType.VISIBLE_ENEMY_4];
+		potencyMax = this.base_max[TileType.VISIBLE_ENEMY_4] + this.power_max[TileType.VISIBLE_ENEMY_4] * lifetime_max[TileType.VISIBLE_ENEMY_4];
+		theString = theString + "  HEALTH: " + potencyMin * BaseObjectScript.theMainScript.GetDifficultyModifier() + "->" + potencyMax * BaseObjectScript.theMainScript.GetDifficultyModifier();
 		
-		base_min = this.base_min[TileType.VISIBLE_ENEMY_1] + this.power_min[TileType.VISIBLE_ENEMY_1] * lifetime_min[TileType.VISIBLE_ENEMY_1];
-		base_max = this.base_max[TileType.VISIBLE_ENEMY_1] + this.power_max[TileType.VISIBLE_ENEMY_1] * lifetime_max[TileType.VISIBLE_ENEMY_1];
-		theString = theString + "  DEFENSE: " + base_min * BaseObjectScript.theMainScript.GetDifficultyModifier() + "->" + base_max * BaseObjectScript.theMainScript.GetDifficultyModifier();
+		potencyMin = this.base_min[TileType.VISIBLE_ENEMY_1] + this.power_min[TileType.VISIBLE_ENEMY_1] * lifetime_min[TileType.VISIBLE_ENEMY_1];
+		potencyMax = this.base_max[TileType.VISIBLE_ENEMY_1] + this.power_max[TileType.VISIBLE_ENEMY_1] * lifetime_max[TileType.VISIBLE_ENEMY_1];
+		theString = theString + "  DEFENSE: " + potencyMin * BaseObjectScript.theMainScript.GetDifficultyModifier() + "->" + potencyMax * BaseObjectScript.theMainScript.GetDifficultyModifier();
 
-		base_min = this.base_min[TileType.VISIBLE_ENEMY_2] + this.power_min[TileType.VISIBLE_ENEMY_2] * lifetime_min[TileType.VISIBLE_ENEMY_2];
-		base_max = this.base_max[TileType.VISIBLE_ENEMY_2] + this.power_max[TileType.VISIBLE_ENEMY_2] * lifetime_max[TileType.VISIBLE_ENEMY_2];
-		theString = theString + "  MONEY: " + base_min * BaseObjectScript.theMainScript.GetDifficultyModifier() + "->" + base_max * BaseObjectScript.theMainScript.GetDifficultyModifier();
+		potencyMin = this.base_min[TileType.VISIBLE_ENEMY_2] + this.power_min[TileType.VISIBLE_ENEMY_2] * lifetime_min[TileType.VISIBLE_ENEMY_2];
+		potencyMax = this.base_max[TileType.VISIBLE_ENEMY_2] + this.power_max[TileType.VISIBLE_ENEMY_2] * lifetime_max[TileType.VISIBLE_ENEMY_2];
+		theString = theString + "  MONEY: " + potencyMin * BaseObjectScript.theMainScript.GetDifficultyModifier() + "->" + potencyMax * BaseObjectScript.theMainScript.GetDifficultyModifier();
 
 		Debug.Log(theString);
 	}
@@ -665,8 +665,8 @@ public class OpponentScript_DR : CompetitorScript
 				float reduceChance = -BaseObjectScript.theBoardScript.numEnemiesActive * 0.085f;
 				
 				// more spawns after many tiles without an enemy spawn
-				float tempChance = BaseObjectScript.theBoardScript.tilesSinceEnemySpawn * 0.015f;
-				float tempChance2 = 0;
+				float tilesSinceSpawnBonus = BaseObjectScript.theBoardScript.tilesSinceEnemySpawn * 0.015f;
+				float turnsSinceSpawnBonus = 0;
 				
 				// Types are tried in a fixed order: missile, health, money, defense. The first one
 				// that passes wins, so earlier types get first claim on each spawn.
@@ -675,12 +675,12 @@ public class OpponentScript_DR : CompetitorScript
 				{
 					if (spawnChance[theType] > 0)
 					{
-						tempChance2 = BaseObjectScript.theBoardScript.turnsSinceEnemyMissileSpawn * 0.1f;
+						turnsSinceSpawnBonus = BaseObjectScript.theBoardScript.turnsSinceEnemyMissileSpawn * 0.1f;
 						// The roll is 0..0.6 plus a bonus for tiles since any spawn and turns
 						// since this type last spawned, minus a penalty for active enemies. With
 						// spawnChance .25, two enemies active, 10 tiles and 3 turns: 0.6*r + 0.15
 						// + 0.3 - 0.17 must pass 0.75.
-						theRand = UnityEngine.Random.value * 0.6f + tempChance + tempChance2 + reduceChance;
+						theRand = UnityEngine.Random.value * 0.6f + tilesSinceSpawnBonus + turnsSinceSpawnBonus + reduceChance;
 						if (theRand > 1 - spawnChance[theType])
 						{
 							theSpawnType = theType;
@@ -693,8 +693,8 @@ public class OpponentScript_DR : CompetitorScript
 				{
 					if (spawnChance[theType] > 0)
 					{
-						tempChance2 = BaseObjectScript.theBoardScript.turnsSinceEnemyHealthSpawn* 0.1f;
-						theRand = UnityEngine.Random.value * 0.6f + tempChance + tempChance2 + reduceChance;
+						turnsSinceSpawnBonus = BaseObjectScript.theBoardScript.turnsSinceEnemyHealthSpawn* 0.1f;
+						theRand = UnityEngine.Random.value * 0.6f + tilesSinceSpawnBonus + turnsSinceSpawnBonus + reduceChance;
 						if (theRand > 1 - spawnChance[theType])
 						{
 							theSpawnType = theType;
@@ -707,8 +707,8 @@ public class OpponentScript_DR : CompetitorScript
 				{
 					if (spawnChance[theType] > 0)
 					{
-						tempChance2 = BaseObjectScript.theBoardScript.turnsSinceEnemyMoneySpawn * 0.1f;
-						theRand = UnityEngine.Random.value * 0.6f + tempChance + tempChance2 + reduceChance;
+						turnsSinceSpawnBonus = BaseObjectScript.theBoardScript.turnsSinceEnemyMoneySpawn * 0.1f;
+						theRand = UnityEngine.Random.value * 0.6f + tilesSinceSpawnBonus + turnsSinceSpawnBonus + reduceChance;
 						if (theRand > 1 - spawnChance[theType])
 						{
 							theSpawnType = theType;
@@ -721,8 +721,8 @@ public class OpponentScript_DR : CompetitorScript
 				{
 					if (spawnChance[theType] > 0)
 					{
-						tempChance2 = BaseObjectScript.theBoardScript.turnsSinceEnemyDefenseSpawn * 0.1f;
-						theRand = UnityEngine.Random.value * 0.6f + tempChance + tempChance2 + reduceChance;
+						turnsSinceSpawnBonus = BaseObjectScript.theBoardScript.turnsSinceEnemyDefenseSpawn * 0.1f;
+						theRand = UnityEngine.Random.value * 0.6f + tilesSinceSpawnBonus + turnsSinceSpawnBonus + reduceChance;
 						if (theRand > 1 - spawnChance[theType])
 						{
 							theSpawnType = theType;

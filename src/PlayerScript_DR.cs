@@ -329,18 +329,18 @@ public class PlayerScript_DR : CompetitorScript
   /// The arrays are sized here so that they exist before InitPlayer loads saved values into them.
   /// </summary>
   void Awake() {
-    skillLevels = new int[(int) ItemType.SKILL_MAXOPTIONS];
-    modLevels = new int[(int) ItemType.MOD_MAXOPTIONS];
+    skillLevels = new int[ItemType.SKILL_MAXOPTIONS];
+    modLevels = new int[ItemType.MOD_MAXOPTIONS];
     activeSkills = new int[MAX_ACTIVE_SKILLS_MODS];
     activeMods = new int[MAX_ACTIVE_SKILLS_MODS];
   }
 
   private void InitModsAndSkills() {
-    for (int a = 0; a < (int) ItemType.SKILL_MAXOPTIONS; a++) {
+    for (int a = 0; a < ItemType.SKILL_MAXOPTIONS; a++) {
       skillLevels[a] = P31Prefs.getInt("skillLevels" + a);
     }
 
-    for (int a = 0; a < (int) ItemType.MOD_MAXOPTIONS; a++) {
+    for (int a = 0; a < ItemType.MOD_MAXOPTIONS; a++) {
       modLevels[a] = P31Prefs.getInt("modLevels" + a);
     }
 
@@ -353,8 +353,8 @@ public class PlayerScript_DR : CompetitorScript
     }
 
     // Missile Extraction is always unlocked, so a fresh save starts with at least that skill.
-    if (GetSkillLevel((int) ItemType.SKILL_MISSILE_EXTRACT) < 1) {
-      UnlockSkill((int) ItemType.SKILL_MISSILE_EXTRACT, false);
+    if (GetSkillLevel(ItemType.SKILL_MISSILE_EXTRACT) < 1) {
+      UnlockSkill(ItemType.SKILL_MISSILE_EXTRACT, false);
     }
   }
 
@@ -396,12 +396,12 @@ public class PlayerScript_DR : CompetitorScript
   public override IEnumerator AdvanceTurn() {
     yield return StartCoroutine(base.AdvanceTurn());
 
-    if (BaseObjectScript.thePlayerScript.IsModActive((int)ItemType.MOD_MONEY)) {
-      GiveMoney(BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_MONEY));
+    if (BaseObjectScript.thePlayerScript.IsModActive(ItemType.MOD_MONEY)) {
+      GiveMoney(BaseObjectScript.miscFuncs.GetModPower(ItemType.MOD_MONEY));
     }
 
-    if (BaseObjectScript.thePlayerScript.IsModActive((int)ItemType.MOD_RADAR)) {
-      GiveRadarXp(BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_RADAR));
+    if (BaseObjectScript.thePlayerScript.IsModActive(ItemType.MOD_RADAR)) {
+      GiveRadarXp(BaseObjectScript.miscFuncs.GetModPower(ItemType.MOD_RADAR));
     }
 
     yield return null;
@@ -410,7 +410,7 @@ public class PlayerScript_DR : CompetitorScript
   public int LaunchBonusTile(int theType, int chainLength, float time, float delay) {
     // Returns the number of bonus tiles launched. It returns 0 when the bonus mod is off, the
     // chain is short, or the type is not 1 to 4.
-    if (!BaseObjectScript.thePlayerScript.IsModActive((int)ItemType.MOD_BONUS))
+    if (!BaseObjectScript.thePlayerScript.IsModActive(ItemType.MOD_BONUS))
       return 0;
     // Chains below 8 never earn bonus tiles, even when the bonus mod is active.
     if (chainLength < 8)
@@ -423,22 +423,22 @@ public class PlayerScript_DR : CompetitorScript
     int endType = 0;
 
     switch (theType) {
-      case 1:
+      case TileType.MISSILE:
         tilePos = marker_mainTargetPos.transform.position;
         endPoint = BaseObjectScript.theOpponentScript.transform.position;
         endType = 1; // 1 = dmg
         break;
-      case 2:
+      case TileType.HEALTH:
         tilePos = marker_mainTargetPos.transform.position;
         endPoint = BaseObjectScript.thePlayerScript.marker_health.transform.position;
         endType = 4;
         break;
-      case 3:
+      case TileType.RADAR:
         tilePos = marker_mainTargetPos.transform.position;
         endPoint = BaseObjectScript.thePlayerScript.defenseXpAnimSprite.transform.position;
         endType = 3;
         break;
-      case 4:
+      case TileType.MONEY:
         tilePos = marker_mainTargetPos.transform.position;
         endPoint = BaseObjectScript.thePlayerScript.textMesh_money.transform.position;
         endType = 2;
@@ -449,7 +449,7 @@ public class PlayerScript_DR : CompetitorScript
       // The bonus mod power is read as a percentage of the chain length, and the result is rounded
       // up. Example: chain 10 at power 15 gives 1.5, which becomes 2 tiles. Chains shorter than 8
       // were already rejected above.
-      float num = chainLength * BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_BONUS) * 0.01f;
+      float num = chainLength * BaseObjectScript.miscFuncs.GetModPower(ItemType.MOD_BONUS) * 0.01f;
       numTiles = Mathf.CeilToInt(num);
 
       for (int a = 0; a < numTiles; a++) {
@@ -466,8 +466,8 @@ public class PlayerScript_DR : CompetitorScript
     return numTiles;
   }
 
-  private void DrawBonusTileFloatingText(int theType, int num) {
-    string message = "Mod\nBonus\n+" + num;
+  private void DrawBonusTileFloatingText(int theType, int numTiles) {
+    string message = "Mod\nBonus\n+" + numTiles;
     BaseObjectScript.theHudScript.AddFloatingText(message, marker_mainTargetPos.transform.position, 5, 0.475f);
     BaseObjectScript.theHudScript.SetLastFloatingTextLifetime(2.5f);
     BaseObjectScript.theHudScript.SetLastFloatingTextSpeed(new Vector2(0, 0.075f));
@@ -543,38 +543,38 @@ public class PlayerScript_DR : CompetitorScript
 
     Vector3 theEndPos = marker_mainTargetPos.transform.position;
 
-    float delay = 0.3f;
-    float time = 0.5f;
-    float fly = 0.2f;
+    float inTime = 0.3f;
+    float outTime = 0.5f;
+    float centerDelay = 0.2f;
 
     switch (theType) {
-      case 1: // POINT / DMG
+      case ItemType.ATTACK_POTION: // POINT / DMG
         StartCoroutine(BaseObjectScript.theBoardScript.LaunchDirectDamageTactic(false, skillPower, startPos));
         skillWorked = true;
         break;
-      case 2: // HEAL
-        BaseObjectScript.theObjectsControllerScript.SpawnSkillActivationFX(startPos, theEndPos, 4, delay, time, fly);
-        // The health is given after the combined delay, time and fly duration, so it lands when
+      case ItemType.HEALTH_POTION: // HEAL
+        BaseObjectScript.theObjectsControllerScript.SpawnSkillActivationFX(startPos, theEndPos, 4, inTime, outTime, centerDelay);
+        // The health is given after the combined in, out and center-delay times, so it lands when
         // the effect arrives.
-        BaseObjectScript.thePlayerScript.StartCoroutine(GiveHealth(skillPower, (delay + time + fly)));
+        BaseObjectScript.thePlayerScript.StartCoroutine(GiveHealth(skillPower, (inTime + outTime + centerDelay)));
         skillWorked = true;
         break;
-      case 3: // MONEY
+      case ItemType.MONEY_POTION: // MONEY
         theEndPos = moneySprite.transform.position;
-        BaseObjectScript.theObjectsControllerScript.SpawnSkillActivationFX(startPos, theEndPos, 6, delay, time, fly);
-        BaseObjectScript.thePlayerScript.StartCoroutine(GiveMoney(skillPower, (delay + time + fly)));
+        BaseObjectScript.theObjectsControllerScript.SpawnSkillActivationFX(startPos, theEndPos, 6, inTime, outTime, centerDelay);
+        BaseObjectScript.thePlayerScript.StartCoroutine(GiveMoney(skillPower, (inTime + outTime + centerDelay)));
         skillWorked = true;
         break;
-      case 5: // MISSILE
+      case ItemType.HAND_GRENADE: // MISSILE
         StartCoroutine(BaseObjectScript.theBoardScript.ChangeTopRowToGrenades(startPos));
         skillWorked = true;
         break;
-      case 4: // DAMAGE
+      case ItemType.HAND_BOMBER: // DAMAGE
         StartCoroutine(BaseObjectScript.theBoardScript.DamageEnemyTiles(startPos, skillPower));
         skillWorked = true;
         break;
       default:
-        soundID = (int) SoundManager.SoundTypes.ERROR;
+        soundID = SoundManager.SoundTypes.ERROR;
         break;
     }
 
@@ -594,9 +594,9 @@ public class PlayerScript_DR : CompetitorScript
   }
 
   public void GiveCardMoney(int numCardTilesCleared, float time, float delay) {
-    int bonusMoney = BaseObjectScript.thePlayerScript.LaunchBonusTile(4, numCardTilesCleared, time, delay);
-    if (BaseObjectScript.thePlayerScript.IsModActive((int)ItemType.MOD_CHAIN_BASE)) {
-      bonusMoney += BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_CHAIN_BASE);
+    int bonusMoney = BaseObjectScript.thePlayerScript.LaunchBonusTile(TileType.MONEY, numCardTilesCleared, time, delay);
+    if (BaseObjectScript.thePlayerScript.IsModActive(ItemType.MOD_CHAIN_BASE)) {
+      bonusMoney += BaseObjectScript.miscFuncs.GetModPower(ItemType.MOD_CHAIN_BASE);
     }
     // The bonus tiles and the base chain mod are added to the cleared count before halving, with integer
     // division rounding down. Example: 9 cleared, 2 bonus and 3 base chain gives (9 + 5) / 2 = 7.
@@ -613,12 +613,12 @@ public class PlayerScript_DR : CompetitorScript
     int hpGiven = base.GiveHealth(amount);
 
     // Nothing is paid when all the healing fits under the maximum.
-    if (amount > hpGiven && IsModActive((int)ItemType.MOD_HEALTH_BONUS)) {
+    if (amount > hpGiven && IsModActive(ItemType.MOD_HEALTH_BONUS)) {
       // Healthy Bonus turns the health that full health turned away into money at the mod power
       // percent, rounded up. Example: 7 hp over at power 20 gives 1.4, which pays 2.
-      float num = (amount - hpGiven) * BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_HEALTH_BONUS) * 0.01f;
-      int numFloored = Mathf.CeilToInt(num);
-      GiveMoney(numFloored);
+      float bonusMoney = (amount - hpGiven) * BaseObjectScript.miscFuncs.GetModPower(ItemType.MOD_HEALTH_BONUS) * 0.01f;
+      int bonusMoneyRoundedUp = Mathf.CeilToInt(bonusMoney);
+      GiveMoney(bonusMoneyRoundedUp);
     }
 
     return hpGiven;
@@ -627,30 +627,30 @@ public class PlayerScript_DR : CompetitorScript
   public void GiveTileAwards(int awardType, int amount, float time, float delay) {
     int amountToGive = 1;
     switch (awardType) {
-      case 1: // DMG
+      case TileType.MISSILE: // DMG
         break;
-      case 2: // HP
+      case TileType.HEALTH: // HP
         amountToGive = amount + BaseObjectScript.thePlayerScript.LaunchBonusTile(awardType, amount, time, delay);
-        if (BaseObjectScript.thePlayerScript.IsModActive((int)ItemType.MOD_CHAIN_BASE)) {
-          amountToGive += BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_CHAIN_BASE);
+        if (BaseObjectScript.thePlayerScript.IsModActive(ItemType.MOD_CHAIN_BASE)) {
+          amountToGive += BaseObjectScript.miscFuncs.GetModPower(ItemType.MOD_CHAIN_BASE);
         }
         GiveHealth(amountToGive);
         break;
-      case 3: // RADAR
+      case TileType.RADAR: // RADAR
         amountToGive = amount;
         GiveModifiedRadarXp(amountToGive);
         int totalBonus = BaseObjectScript.thePlayerScript.LaunchBonusTile(awardType, amount, time, delay);
-        if (BaseObjectScript.thePlayerScript.IsModActive((int)ItemType.MOD_CHAIN_BASE)) {
-          totalBonus += BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_CHAIN_BASE);
+        if (BaseObjectScript.thePlayerScript.IsModActive(ItemType.MOD_CHAIN_BASE)) {
+          totalBonus += BaseObjectScript.miscFuncs.GetModPower(ItemType.MOD_CHAIN_BASE);
         }
         if (totalBonus > 0) {
           GiveRadarXp(totalBonus);
         }
         break;
-      case 4: // MONEY
+      case TileType.MONEY: // MONEY
         amountToGive = amount + BaseObjectScript.thePlayerScript.LaunchBonusTile(awardType, amount, time, delay);
-        if (BaseObjectScript.thePlayerScript.IsModActive((int)ItemType.MOD_CHAIN_BASE)) {
-          amountToGive += BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_CHAIN_BASE);
+        if (BaseObjectScript.thePlayerScript.IsModActive(ItemType.MOD_CHAIN_BASE)) {
+          amountToGive += BaseObjectScript.miscFuncs.GetModPower(ItemType.MOD_CHAIN_BASE);
         }
         GiveMoney(amountToGive);
         break;
@@ -692,9 +692,9 @@ public class PlayerScript_DR : CompetitorScript
     // Every battle starts with 25 money, plus the Hoarding mod power in money and radar if that mod is equipped.
     money = 25;
 
-    if (IsModActive((int)ItemType.MOD_ENDGAME_MONEY)) {
-      money += BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_ENDGAME_MONEY);
-      xp_radars += BaseObjectScript.miscFuncs.GetModPower((int) ItemType.MOD_ENDGAME_MONEY);
+    if (IsModActive(ItemType.MOD_ENDGAME_MONEY)) {
+      money += BaseObjectScript.miscFuncs.GetModPower(ItemType.MOD_ENDGAME_MONEY);
+      xp_radars += BaseObjectScript.miscFuncs.GetModPower(ItemType.MOD_ENDGAME_MONEY);
       UpdateRadarText();
     }
 
@@ -712,11 +712,11 @@ public class PlayerScript_DR : CompetitorScript
     P31Prefs.setInt("totalDamageTaken", totalDamageTaken);
     P31Prefs.setInt("totalNukesLaunched", totalNukesLaunched);
 
-    for (a = 0; a < (int) ItemType.SKILL_MAXOPTIONS; a++) {
+    for (a = 0; a < ItemType.SKILL_MAXOPTIONS; a++) {
       P31Prefs.setInt("skillLevels" + a, skillLevels[a]);
     }
 
-    for (a = 0; a < (int) ItemType.MOD_MAXOPTIONS; a++) {
+    for (a = 0; a < ItemType.MOD_MAXOPTIONS; a++) {
       P31Prefs.setInt("modLevels" + a, modLevels[a]);
     }
 
@@ -744,8 +744,8 @@ public class PlayerScript_DR : CompetitorScript
     // one mod at level 2 give 3 + 1 = 4 upgrades, so max health is 50 + 12 = 62.
     healthMax += GetNumUpgrades() * 3;
 
-    if (IsModActive((int)ItemType.MOD_MAX_HEALTH)) {
-      healthMax += BaseObjectScript.miscFuncs.GetModPower((int)ItemType.MOD_MAX_HEALTH);
+    if (IsModActive(ItemType.MOD_MAX_HEALTH)) {
+      healthMax += BaseObjectScript.miscFuncs.GetModPower(ItemType.MOD_MAX_HEALTH);
     }
 
     // Health is refilled to the new maximum, so calling this also fully heals the player.
@@ -803,7 +803,7 @@ public class PlayerScript_DR : CompetitorScript
   private void DeletePlayerPrefKeys() {
     // This loop uses the skill count for all four key families. The mod and active-slot keys are
     // therefore only removed up to that count.
-    for (int a = 0; a < (int) ItemType.SKILL_MAXOPTIONS; a++) {
+    for (int a = 0; a < ItemType.SKILL_MAXOPTIONS; a++) {
       P31Prefs.removeObjectForKey("skillLevels" + a);
       P31Prefs.removeObjectForKey("modLevels" + a);
       P31Prefs.removeObjectForKey("activeSkills" + a);
