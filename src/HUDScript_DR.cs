@@ -98,10 +98,10 @@ public class HUDScript_DR : HUDParentScript_DR {
 	/// Menu codes match the cases in LoadMenu: 8 pause, 10 stats manager, 11 level end, 12 story,
 	/// 13 tooltip, 17 defense. Code 0 means no menu.
 	/// </summary>
-	public bool IsStatScreenActive() { return (currentMenu == 10) ? true : false; }
-	public bool IsAnyMenuActive() { return (currentMenu > 0) ? true : false; }
-	public bool IsPauseMenuActive() { return (currentMenu == 8) ? true : false; }
-	public bool IsUpgradeMenuActive() { return (currentMenu == 17) ? true : false; }
+	public bool IsStatScreenActive() { return currentMenu == 10; }
+	public bool IsAnyMenuActive() { return currentMenu > 0; }
+	public bool IsPauseMenuActive() { return currentMenu == 8; }
+	public bool IsUpgradeMenuActive() { return currentMenu == 17; }
 	/// <summary>
 	/// nextMenu is checked as well as currentMenu, so a queued move to the end screen also counts.
 	/// </summary>
@@ -146,8 +146,8 @@ public class HUDScript_DR : HUDParentScript_DR {
 		if (GetLevelStatus(42) >= 3) { result = "^2Code Deactivated:\n^4"; }
 		// The count is reset before re-adding, so repeated calls don't accumulate.
 		launchCodeSize = 0;
-		if (GetLevelStatus(05) >= 3) { result += "B"; launchCodeSize++; }
-		if (GetLevelStatus(09) >= 3) { result += "R"; launchCodeSize++; }
+		if (GetLevelStatus(5) >= 3) { result += "B"; launchCodeSize++; }
+		if (GetLevelStatus(9) >= 3) { result += "R"; launchCodeSize++; }
 		if (GetLevelStatus(13) >= 3) { result += "J"; launchCodeSize++; }
 		if (GetLevelStatus(17) >= 3) { result += "3"; launchCodeSize++; }
 		if (GetLevelStatus(21) >= 3) { result += "2"; launchCodeSize++; }
@@ -176,7 +176,7 @@ public class HUDScript_DR : HUDParentScript_DR {
 			//No tooltip active && main game and not pausing
 			if(!BaseObjectScript.thePlayerScript.IsLevelOver()
 			   && !BaseObjectScript.theBoardScript.GetTilesLocked()
-			   && BaseObjectScript.theMainScript.gameState == 1
+			   && BaseObjectScript.theMainScript.gameState == (int)MainScript_DR.LOOP.RUNNING
 			   && !storyInProgress
 			   && tipMenu == null && pauseCounter <= 0) {
 				//Show pause
@@ -211,11 +211,11 @@ public class HUDScript_DR : HUDParentScript_DR {
 	}
 	
 	public bool IsAModHighlighted() {
-		return isModHighlighted ? true : false;
+		return isModHighlighted;
 	}
 	
 	public bool IsASkillHighlighted() {
-		return isSkillHighlighted ? true : false;
+		return isSkillHighlighted;
 	}
 	
 	public IEnumerator ShowTooltip(int tipType, bool showNavigationbuttons) {
@@ -252,27 +252,27 @@ public class HUDScript_DR : HUDParentScript_DR {
 				BaseObjectScript.thePlayerScript.Reveal();
 				// Story numbers are fixed per level. 0 means no story, and ShowCurrentStoryElement
 				// returns early on 0.
-				currentStoryNum = 01;
+				currentStoryNum = 1;
 				break;
 			case 2:			
 				storyInProgress = true;
-				currentStoryNum = 03;
+				currentStoryNum = 3;
 				break;
 			case 5: 
 				storyInProgress = true;
-				currentStoryNum = 04;
+				currentStoryNum = 4;
 				break;
 			case 6:
 				storyInProgress = true;
-				currentStoryNum = 05;
+				currentStoryNum = 5;
 				break;
 			case 9: 
 				storyInProgress = true;
-				currentStoryNum = 06;
+				currentStoryNum = 6;
 				break;
 			case 13:			
 				storyInProgress = true;
-				currentStoryNum = 08;
+				currentStoryNum = 8;
 				break;
 			case 27:			
 				storyInProgress = true;
@@ -304,15 +304,15 @@ public class HUDScript_DR : HUDParentScript_DR {
 		switch (currentLevelNum) {
 			case 1:
 				storyInProgress = true;
-				currentStoryNum = 02;
+				currentStoryNum = 2;
 				break;
 			case 9:			
 				storyInProgress = true;
-				currentStoryNum = 07;
+				currentStoryNum = 7;
 				break;
 			case 13:			
 				storyInProgress = true;
-				currentStoryNum = 09;
+				currentStoryNum = 9;
 				break;
 			case 17:			
 				storyInProgress = true;
@@ -499,7 +499,7 @@ public class HUDScript_DR : HUDParentScript_DR {
 					yield return new WaitForEndOfFrame();
 				}
 				// A pause closes the window too: the board and pause button stay as the pause left them.
-				if(BaseObjectScript.theMainScript.gameState != 1) yield break;
+				if(BaseObjectScript.theMainScript.gameState != (int)MainScript_DR.LOOP.RUNNING) yield break;
 				currentMenu = 0;
 				yield return new WaitForSeconds(0.2f);
 				BaseObjectScript.theBoardScript.FadeTilesIn();
@@ -614,7 +614,7 @@ public class HUDScript_DR : HUDParentScript_DR {
 
 		if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Menu)) {
 			if(!BaseObjectScript.theBoardScript.GetTilesLocked() && pauseCounter <= 0) {
-				if(BaseObjectScript.theMainScript.gameState == 1 && !BaseObjectScript.thePlayerScript.IsLevelOver()) {
+				if(BaseObjectScript.theMainScript.gameState == (int)MainScript_DR.LOOP.RUNNING && !BaseObjectScript.thePlayerScript.IsLevelOver()) {
 					KillAllMenuSets();
 					StartCoroutine(LoadMenu(8,0.75f));
 					BaseObjectScript.theBoardScript.FadeTilesOut(0.0f, 0, true, true);
@@ -680,7 +680,7 @@ public class HUDScript_DR : HUDParentScript_DR {
 	}
 	
 	void LockLevelsCheat(bool doFullDelete) {
-		BaseObjectScript.theMainScript.PlayThisSound(05, true);
+		BaseObjectScript.theMainScript.PlayThisSound(5, true);
 		if(doFullDelete) {
 			PlayerPrefs.DeleteAll();
 		} else {
@@ -757,7 +757,7 @@ public class HUDScript_DR : HUDParentScript_DR {
 		// The state passes through 2 before settling on 1, the running state that pause and focus
 		// checks look for.
 		BaseObjectScript.theMainScript.GoToState(2);
-		BaseObjectScript.theMainScript.GoToState(1);
+		BaseObjectScript.theMainScript.GoToState((int)MainScript_DR.LOOP.RUNNING);
 		currentMenu = 0;
 		nextMenu = 0;
 		currentButtonSet = 0;
@@ -860,7 +860,7 @@ public class HUDScript_DR : HUDParentScript_DR {
 			} else if(!paused) {
 				currentMenu = 0;
 				BaseObjectScript.theMainScript.GoToState(7);
-				BaseObjectScript.theMainScript.GoToState(1);
+				BaseObjectScript.theMainScript.GoToState((int)MainScript_DR.LOOP.RUNNING);
 				drawDebugWindow = paused;
 				BaseObjectScript.theCameraScript.SetCamerasEnabled(true);
 				BaseObjectScript.theObjectsControllerScript.theGlobeObj.RevealGlobe();
@@ -936,10 +936,10 @@ public class HUDScript_DR : HUDParentScript_DR {
 		}
 
 		//RAM bonus mod
-		if(BaseObjectScript.thePlayerScript.IsModActive(11)) {
+		if(BaseObjectScript.thePlayerScript.IsModActive(ItemType.MOD_CREDIT_BONUS)) {
 			// The mod bonus is applied last, so it scales every earlier bonus too. The division is
 			// integer, so with 200 earned and power 15 this adds 30, and fractions are dropped.
-			totalRamEarned += totalRamEarned * BaseObjectScript.miscFuncs.GetModPower(11)/100;
+			totalRamEarned += totalRamEarned * BaseObjectScript.miscFuncs.GetModPower(ItemType.MOD_CREDIT_BONUS)/100;
 		}
 		
 		//Give RAM to player
@@ -1020,7 +1020,6 @@ public class HUDScript_DR : HUDParentScript_DR {
 		if(!BaseObjectScript.theAchievementScript) {
 			return; // Mobile only functionality
 		}
-		int num = levelNum;
 	}
 	#endregion
 	
@@ -1056,7 +1055,7 @@ public class HUDScript_DR : HUDParentScript_DR {
 	
 	void InitScanLines() {
 		// Scanlines are on only if the stored value is exactly 1.
-		scanlinesOn = (P31Prefs.getInt("scanlines") == 1) ? true : false;
+		scanlinesOn = P31Prefs.getInt("scanlines") == 1;
 		scanLineContainer = GameObject.Find("SCAN_LINES");
 		if (scanLineContainer != null) {
 			scanLineContainer.SetActiveRecursively(scanlinesOn);
@@ -1121,7 +1120,7 @@ public class HUDScript_DR : HUDParentScript_DR {
 			case "button_GoToMain":
 				menu.HideAndDisable("menu_hide_up_kill");
 				StartCoroutine(LoadMenu(2,0.4f));
-				BaseObjectScript.theMainScript.PlayThisSound_NormalPitch(04);
+				BaseObjectScript.theMainScript.PlayThisSound_NormalPitch(4);
 				BaseObjectScript.theMainScript.StartMenuMusic();
 				BaseObjectScript.thePlayerScript.InitPlayer();
 				consumedClick = true;
@@ -1154,8 +1153,8 @@ public class HUDScript_DR : HUDParentScript_DR {
 				
 			case "button_Difficulty":
 				// Difficulty is increased by one step. Any limit or wrap is handled by
-				// SetDiffuculty.
-				BaseObjectScript.theMainScript.SetDiffuculty(BaseObjectScript.theMainScript.difficulty+1);
+				// SetDifficulty.
+				BaseObjectScript.theMainScript.SetDifficulty(BaseObjectScript.theMainScript.difficulty+1);
 				SetDifficultyButtonText(clickedScript);
 				consumedClick = true;
 				break;
@@ -1223,7 +1222,7 @@ public class HUDScript_DR : HUDParentScript_DR {
 			case "button_Pause": case "button_Resume":
 				if(!BaseObjectScript.theBoardScript.GetTilesLocked() && pauseCounter <= 0) {
 					// State 1 is live play, so this pauses. Any other state resumes.
-					if(BaseObjectScript.theMainScript.gameState == 1) {
+					if(BaseObjectScript.theMainScript.gameState == (int)MainScript_DR.LOOP.RUNNING) {
 						KillAllMenuSets();
 						StartCoroutine(LoadMenu(8,0.75f));
 						BaseObjectScript.theBoardScript.FadeTilesOut(0.0f, 0, true, true);
@@ -1414,10 +1413,10 @@ public class HUDScript_DR : HUDParentScript_DR {
 						
 					case "MenuSet_Tooltip":
 						// Within a second of a pause the tip stays open, as play could not resume.
-						if(BaseObjectScript.theMainScript.gameState != 1 && pauseCounter > 0) break;
+						if(BaseObjectScript.theMainScript.gameState != (int)MainScript_DR.LOOP.RUNNING && pauseCounter > 0) break;
 						menu.HideAndDisable("menu_hide_up_kill");
 						MenuSetScript_Tooltip_DR menuScript = menu.GetComponent<MenuSetScript_Tooltip_DR>();
-						if(BaseObjectScript.theMainScript.gameState != 1) { //GAME_STATE_RUNNING is mutable and variable
+						if(BaseObjectScript.theMainScript.gameState != (int)MainScript_DR.LOOP.RUNNING) { //GAME_STATE_RUNNING is mutable and variable
 							// closingTasksAllowed is set to false only when the tooltip was opened
 							// outside live play. Play is then resumed here instead.
 							menuScript.closingTasksAllowed = false;
@@ -1649,7 +1648,7 @@ public class HUDScript_DR : HUDParentScript_DR {
 				
 				BaseObjectScript.theObjectsControllerScript.HideObjects();
 				BaseObjectScript.theCameraScript.ShowMonitor();
-				BaseObjectScript.theMainScript.PlayThisSound_NormalPitch(02);
+				BaseObjectScript.theMainScript.PlayThisSound_NormalPitch(2);
 				consumedClick = true;
 				break;
 				
@@ -1662,13 +1661,13 @@ public class HUDScript_DR : HUDParentScript_DR {
 				
 			case "button_Debug_Win":
 				menu.HideAndDisable("menu_hide_up_kill");
-				BaseObjectScript.theOpponentScript.Damage((9999), 0);
+				BaseObjectScript.theOpponentScript.Damage(9999, 0);
 				BaseObjectScript.theBoardScript.FadeTilesIn();
 				break;
 				
 			case "button_Debug_Lose":
 				menu.HideAndDisable("menu_hide_up_kill");
-				BaseObjectScript.thePlayerScript.Damage((9999), 0);
+				BaseObjectScript.thePlayerScript.Damage(9999, 0);
 				BaseObjectScript.theBoardScript.FadeTilesIn();
 				break;
 
@@ -1710,7 +1709,7 @@ public class HUDScript_DR : HUDParentScript_DR {
 		if(consumedClick)
 			PlayButtonClickSound();
 		else
-			BaseObjectScript.theMainScript.PlayThisSound(13, true);
+			BaseObjectScript.theMainScript.PlayThisSound(SoundManager.SoundTypes.ERROR, true);
 			
 		return consumedClick;
 	}

@@ -97,7 +97,7 @@ public class MainParentScript : BaseObjectScript
 	}
 
 	#region Difficulty
-	public void SetDiffuculty(int newDifficulty)
+	public void SetDifficulty(int newDifficulty)
 	{
 		// Steps past the last difficulty wrap back to the first.
 		difficulty = newDifficulty % NUM_DIFFICULTIES;
