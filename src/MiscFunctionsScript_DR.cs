@@ -107,19 +107,19 @@ public class MiscFunctionsScript_DR : BaseObjectScript
 		{
 			theSpriteID = GetSpriteIDForTileType(TileType.MONEY);
 		}
-		if(theType == 7)
+		if(theType == ItemType.SKILL_GRENADE)
 		{
 			theSpriteID = thePlayerScript.moneySprite.GetSpriteIdByName("grenade");
 		}
-		if(theType == 8)
+		if(theType == ItemType.SKILL_TANK)
 		{
 			theSpriteID = thePlayerScript.moneySprite.GetSpriteIdByName("tank");
 		}
-		if(theType == 9)
+		if(theType == ItemType.SKILL_RADAR_TO_HEALTH)
 		{
 			theSpriteID = thePlayerScript.moneySprite.GetSpriteIdByName("sub");
 		}
-		if(theType == 10)
+		if(theType == ItemType.SKILL_MONEY_TO_MISSILES)
 		{
 			theSpriteID = thePlayerScript.moneySprite.GetSpriteIdByName("radioactive_1");
 		}
@@ -127,11 +127,11 @@ public class MiscFunctionsScript_DR : BaseObjectScript
 		{
 			theSpriteID = thePlayerScript.moneySprite.GetSpriteIdByName("radioactive_1");
 		}
-		if(theType == 11)
+		if(theType == ItemType.SKILL_BIO_WARFARE)
 		{
 			theSpriteID = thePlayerScript.moneySprite.GetSpriteIdByName("biohazard");
 		}
-		if(theType == 12)
+		if(theType == ItemType.SKILL_NUKE)
 		{
 			theSpriteID = thePlayerScript.moneySprite.GetSpriteIdByName("nuke_1");
 		}
@@ -312,8 +312,7 @@ public class MiscFunctionsScript_DR : BaseObjectScript
 					// With int arguments Random.Range excludes its upper bound, so this picks 1 to
 					// 4. The recursion ends only if those numbers hit listed cases. An unknown
 					// type below 101 can get a different colour on each call.
-					int randColor = Random.Range(1, 5);
-					theColor = GetColorForTileType(randColor);
+					theColor = GetColorForTileType(Random.Range(1, 5));
 				}
 				break;
 		}
@@ -348,27 +347,27 @@ public class MiscFunctionsScript_DR : BaseObjectScript
 			case ItemType.SKILL_PEACE:
 				theColor = new Color(0, 1, .8f, 1);
 				break;
-			case 7:
+			case ItemType.SKILL_GRENADE:
 				theColor = new Color(1, .75f, .2f);
 				break;
-			case 8:
+			case ItemType.SKILL_TANK:
 				theColor = new Color(1, .75f, .2f);
 				break;
-			case 9:
+			case ItemType.SKILL_RADAR_TO_HEALTH:
 				// Takes the colour of tile type 2 by its raw number. It follows whatever constant
 				// has that value.
 				theColor = GetColorForTileType(2);
 				break;
-			case 10:
+			case ItemType.SKILL_MONEY_TO_MISSILES:
 				theColor = GetColorForTileType(TileType.MISSILE);
 				break;
 			case ItemType.SKILL_RANDOM_MISSILES:
 				theColor = GetColorForTileType(TileType.MISSILE);
 				break;
-			case 11:
+			case ItemType.SKILL_BIO_WARFARE:
 				theColor = Color.magenta;
 				break;
-			case 12:
+			case ItemType.SKILL_NUKE:
 				theColor = GetColorForTileType(TileType.RADAR);
 				break;
 			case 0:
@@ -545,11 +544,11 @@ public class MiscFunctionsScript_DR : BaseObjectScript
 			case ItemType.SKILL_MONEY_EXTRACT:
 			case ItemType.SKILL_RADAR_EXTRACT:
 			case ItemType.SKILL_GRENADE:
-			case 8:
-			case 9:
-			case 10:
-			case 11:
-			case 12:
+			case ItemType.SKILL_TANK:
+			case ItemType.SKILL_RADAR_TO_HEALTH:
+			case ItemType.SKILL_MONEY_TO_MISSILES:
+			case ItemType.SKILL_BIO_WARFARE:
+			case ItemType.SKILL_NUKE:
 			case ItemType.SKILL_RANDOM_MISSILES:
 				// This is the same table as the mod prices above. Keep the two in step if prices
 				// change.
