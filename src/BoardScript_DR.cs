@@ -79,7 +79,7 @@ public class BoardScript_DR : BaseObjectScript
 	public bool IsTileModeCard() { return tileMode == TileModes.Card; }
 	public void SetTileMode(int mode) { tileMode = mode; }
 	public float GetTileWidth() { return tileWidth; }
-	public int GetInstantUseItemType() { return Random.Range(1, 6); }
+	public int GetInstantUseItemType() { return Random.Range(ItemType.ATTACK_POTION, ItemType.HAND_GRENADE + 1); }
 
 	/// <summary>
 	/// Locked while a turn runs or the tiles are fading.
@@ -578,11 +578,11 @@ public class BoardScript_DR : BaseObjectScript
 	/// What a number of collected tiles gives: missiles hit the opponent (their count, the bonus
 	/// tiles and the chain-base mod), the other kinds go to the player's awards.
 	/// </summary>
-	void AwardTiles(int chainType, int num, Vector3 startPos)
+	void AwardTiles(int chainType, int numTiles, Vector3 startPos)
 	{
 		if (chainType == TileType.MISSILE)
 		{
-			int damage = num + thePlayerScript.LaunchBonusTile(TileType.MISSILE, num, FX_TIME, FX_DELAY);
+			int damage = numTiles + thePlayerScript.LaunchBonusTile(TileType.MISSILE, numTiles, FX_TIME, FX_DELAY);
 			if (thePlayerScript.IsModActive(ItemType.MOD_CHAIN_BASE))
 			{
 				damage += miscFuncs.GetModPower(ItemType.MOD_CHAIN_BASE);
@@ -590,12 +590,12 @@ public class BoardScript_DR : BaseObjectScript
 			theObjectsControllerScript.AttackOpponent(startPos, TileType.MISSILE, damage, FX_TIME, FX_DELAY);
 			// A moment after the hit, so a beaten opponent's LevelWon has run.
 			chainHitTime = Time.time + FX_TIME + FX_DELAY + 0.1f;
-			numMissilesLaunchedThisRound += num;
-			thePlayerScript.numNukesLaunched += num;
+			numMissilesLaunchedThisRound += numTiles;
+			thePlayerScript.numNukesLaunched += numTiles;
 		}
 		else
 		{
-			thePlayerScript.GiveTileAwards(chainType, num, FX_TIME, FX_DELAY);
+			thePlayerScript.GiveTileAwards(chainType, numTiles, FX_TIME, FX_DELAY);
 		}
 	}
 
@@ -984,10 +984,10 @@ public class BoardScript_DR : BaseObjectScript
 	/// <summary>
 	/// Up to that many of the player's other tiles, picked at random, become missiles.
 	/// </summary>
-	void ConvertRandomTilesToMissiles(int num)
+	void ConvertRandomTilesToMissiles(int numTiles)
 	{
 		List<int> cells = FindCells((r, c) => GetChainType(r, c) > TileType.MISSILE);
-		for (int i = 0; i < num && cells.Count > 0; i++)
+		for (int i = 0; i < numTiles && cells.Count > 0; i++)
 		{
 			int pick = Random.Range(0, cells.Count);
 			tileTypes[cells[pick] / NUM_COLS, cells[pick] % NUM_COLS] = TileType.MISSILE;

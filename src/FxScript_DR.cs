@@ -46,7 +46,7 @@ public class FxScript_DR : MonoBehaviour
 		transform.localScale = startScale;
 		if (sprite != null && BaseObjectScript.miscFuncs != null)
 		{
-			sprite.color = BaseObjectScript.miscFuncs.GetColorForTileType(Mathf.Clamp(type, 1, 4));
+			sprite.color = BaseObjectScript.miscFuncs.GetColorForTileType(Mathf.Clamp(type, TileType.MISSILE, TileType.MONEY));
 		}
 	}
 

@@ -178,9 +178,9 @@ public class ObjectsController_DR : BaseObjectScript
 
     public bool SpawnSkillActivationFX(Vector3 startingPos, Vector3 targetPos, int type, float inTime, float outTime, float centerScreenDelay)
     {
-        Vector3 noDelayPos = new Vector3(0f, 0f, 0f);
+        Vector3 centerDelayPos = new Vector3(0f, 0f, 0f);
         // Uses the origin as the center pause position and a fixed size of 2.75.
-        return SpawnSkillActivationFX(startingPos, noDelayPos, targetPos, type, 2.75f, inTime, outTime, centerScreenDelay);
+        return SpawnSkillActivationFX(startingPos, centerDelayPos, targetPos, type, 2.75f, inTime, outTime, centerScreenDelay);
     }
 
     public bool SpawnSkillActivationFX(Vector3 startingPos, Vector3 centerDelayPos, Vector3 targetPos, int type, float size, float inTime, float outTime, float centerScreenDelay)
@@ -203,7 +203,7 @@ public class ObjectsController_DR : BaseObjectScript
     {
         theBoardScript.FadeTilesOut(0f, 0, true, false);
         // Damage above 16 triggers the large explosion; 16 itself is small.
-        bool largeExplosion = (damage > 16 ? true : false);
+        bool largeExplosion = damage > 16;
         // The globe trail starts now and runs for the same delay, so it lands when the damage
         // does.
         StartCoroutine(theGlobeObj.ShowTrail(true, delay, largeExplosion));
@@ -216,7 +216,7 @@ public class ObjectsController_DR : BaseObjectScript
 
     public IEnumerator DamagePlayer(int damage, int damageType, float delay)
     {
-        bool largeExplosion = (damage > 16 ? true : false);
+        bool largeExplosion = damage > 16;
         StartCoroutine(theGlobeObj.ShowTrail(false, delay, largeExplosion));
 
         yield return new WaitForSeconds(delay);
