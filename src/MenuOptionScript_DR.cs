@@ -70,7 +70,7 @@ public class MenuOptionScript_DR : Clickable
 
 	public override void SetHighlighted(bool highlight)
 	{
-		Color startColor = new Color(.85f, .85f, .85f);
+		Color targetColor = new Color(.85f, .85f, .85f);
 
 		// Stops any running tween on this object first, so a colour fade and a move tween never
 		// fight over it.
@@ -79,12 +79,12 @@ public class MenuOptionScript_DR : Clickable
 		isHighlighted = highlight;
 		if (isHighlighted)
 		{
-			startColor = Color.white;
+			targetColor = Color.white;
 		}
 
 		// Fades from the current colour, not a fixed one, so toggling mid-fade never jumps; 0.85
 		// grey when off, white when on.
-		Hashtable tParams = iTween.Hash("from", sprite.color, "to", startColor, "time", 0.1f,
+		Hashtable tParams = iTween.Hash("from", sprite.color, "to", targetColor, "time", 0.1f,
 		                                "easeType", "linear", "onupdate", "ColorUpdate");
 
 		iTween.ValueTo(gameObject, tParams);

@@ -72,17 +72,17 @@ public class MenuSetScript_EndLevel_DR : MenuSetScript_DR
 			// Pulses the icon between 0.9 and 1.1 times its original scale.
 			sprite_unlockedItem.scale = (0.9f + (0.2f * curveEval)) * originalUnlockItemScale;
 
-			Color tC = originalUnlockItemColor;
-			Color wC = Color.white;
+			Color pulseColor = originalUnlockItemColor;
+			Color colorGap = Color.white;
 			// Per channel distance to 0.9, so at the curve peak the colour reaches 0.9 grey; e.g.
 			// red 0.3 gives 0.3 + 0.6 = 0.9.
-			wC.r = 0.9f - tC.r;
-			wC.g = 0.9f - tC.g;
-			wC.b = 0.9f - tC.b;
+			colorGap.r = 0.9f - pulseColor.r;
+			colorGap.g = 0.9f - pulseColor.g;
+			colorGap.b = 0.9f - pulseColor.b;
 
-			tC += (wC * curveEval);
+			pulseColor += (colorGap * curveEval);
 
-			sprite_unlockedItem.color = tC;
+			sprite_unlockedItem.color = pulseColor;
 		}
 		
 
@@ -227,7 +227,7 @@ public class MenuSetScript_EndLevel_DR : MenuSetScript_DR
 
 
 		//Salvager Mod
-		if(thePlayerScript.IsModActive(11) == true && ramGained > 0)		//Salvager
+		if(thePlayerScript.IsModActive(ItemType.MOD_CREDIT_BONUS) == true && ramGained > 0)		//Salvager
 		{
 			yield return new WaitForSeconds(0.45f);
 			tempPitch += 0.075f;
@@ -235,7 +235,7 @@ public class MenuSetScript_EndLevel_DR : MenuSetScript_DR
 			
 			// Percentage of the total RAM including bonuses, rounded down; e.g. 100kB at power 15
 			// gives 15kB.
-			int bonusRamFromMod = (ramGained * miscFuncs.GetModPower(11)) / 100;
+			int bonusRamFromMod = (ramGained * miscFuncs.GetModPower(ItemType.MOD_CREDIT_BONUS)) / 100;
 			theText = "Mod\nBonus\n+" + bonusRamFromMod + "kB";
 			Vector3 newPos = textScript_ramGained.transform.position;
 			newPos.x += 1;

@@ -222,7 +222,7 @@ public class MenuSetScript_LevelSelect_DR : MenuSetScript_DR{
 		
 		//...all other levels arranged in groups of 8...
 		}else{
-			int newButtonNum = 0;
+			int levelNum = 0;
 			int slotNum = 0;
 			// Opponent 1 starts at level 2, opponent 2 at 10, opponent 3 at 18: 2 +
 			// (enemyNum-1)*8. The clamp keeps the start at 2 if enemyNum drops below 1.
@@ -233,12 +233,12 @@ public class MenuSetScript_LevelSelect_DR : MenuSetScript_DR{
 				slotNum = (i)%NUM_LEVELS_PER_PAGE;
 				if(levelSelectButtons[slotNum] != null){
 					yield return new WaitForSeconds(delay);
-					newButtonNum = i+2;
-					levelSelectButtons[slotNum].name = "button_Level" + newButtonNum;
+					levelNum = i+2;
+					levelSelectButtons[slotNum].name = "button_Level" + levelNum;
 					visibleText = enemyNum + "-" + (slotNum+1);
-					levelSelectButtons[slotNum].SetButtonInfoAndMakeVisible(newButtonNum, visibleText);
+					levelSelectButtons[slotNum].SetButtonInfoAndMakeVisible(levelNum, visibleText);
 					if(levelSelectButtons[slotNum].specialTextMesh != null){
-						if(P31Prefs.getInt("level" + newButtonNum) == 1){
+						if(P31Prefs.getInt("level" + levelNum) == 1){
 							this.levelSelectButtons[slotNum].specialTextMesh.gameObject.active = true;
 							yield return new WaitForEndOfFrame();
 							levelSelectButtons[slotNum].specialTextMesh.text = "New";

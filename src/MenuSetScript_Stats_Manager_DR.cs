@@ -103,7 +103,7 @@ public class MenuSetScript_Stats_Manager_DR : MenuSetScript_DR
 		// Nothing is picked while the mods page has no mods.
 		if(highlightedOption == null)
 		{
-			theMainScript.PlayThisSound(13, true);
+			theMainScript.PlayThisSound(SoundManager.SoundTypes.ERROR, true);
 			return;
 		}
 
@@ -121,7 +121,7 @@ public class MenuSetScript_Stats_Manager_DR : MenuSetScript_DR
 			// -1: all five slots are taken.
 			if(slot < 0)
 			{
-				theMainScript.PlayThisSound(13, true);
+				theMainScript.PlayThisSound(SoundManager.SoundTypes.ERROR, true);
 				return;
 			}
 			if(showingTactics)	{ thePlayerScript.SetSkillActive(type, slot); }
@@ -134,7 +134,7 @@ public class MenuSetScript_Stats_Manager_DR : MenuSetScript_DR
 	{
 		if(highlightedOption == null)
 		{
-			theMainScript.PlayThisSound(13, true);
+			theMainScript.PlayThisSound(SoundManager.SoundTypes.ERROR, true);
 			return;
 		}
 
@@ -160,7 +160,7 @@ public class MenuSetScript_Stats_Manager_DR : MenuSetScript_DR
 		int cost = GetPurchaseCost(type);
 		if(IsMaxed(type) || thePlayerScript.GetRam() < cost)
 		{
-			theMainScript.PlayThisSound(13, true);
+			theMainScript.PlayThisSound(SoundManager.SoundTypes.ERROR, true);
 			return;
 		}
 

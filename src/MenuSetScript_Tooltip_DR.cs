@@ -112,22 +112,22 @@ public class MenuSetScript_Tooltip_DR : MenuSetScript_DR
 	//hide tooltips
 	private void HideAllTooltips()
 	{
-		Vector3 zenPos = new Vector3(0,-999,0); //move wide of the game camera
-		instructionsObj_howToPlayCards.transform.localPosition = zenPos;
-		instructionsObj_howToPlayCards_tactics.transform.localPosition = zenPos;
-		instructionsObj_howToDrag.transform.localPosition = zenPos;
-		instructionsObj_missiles.transform.localPosition = zenPos;
-		instructionsObj_enemyTilesA.transform.localPosition = zenPos;
-		instructionsObj_enemyTilesB.transform.localPosition = zenPos;
-		instructionsObj_enemyTiles_damaged.transform.localPosition = zenPos;
-		instructionsObj_enemyTiles_health.transform.localPosition = zenPos;
-		instructionsObj_enemyTiles_money.transform.localPosition = zenPos;
-		instructionsObj_enemyTiles_radar.transform.localPosition = zenPos;
-		instructionsObj_skillsA.transform.localPosition = zenPos;
-		instructionsObj_skills_replay.transform.localPosition = zenPos;
-		instructionsObj_tile_function_health.transform.localPosition = zenPos;
-		instructionsObj_tile_function_money.transform.localPosition = zenPos;
-		instructionsObj_tile_function_radar.transform.localPosition = zenPos;
+		Vector3 hiddenPos = new Vector3(0,-999,0); //move wide of the game camera
+		instructionsObj_howToPlayCards.transform.localPosition = hiddenPos;
+		instructionsObj_howToPlayCards_tactics.transform.localPosition = hiddenPos;
+		instructionsObj_howToDrag.transform.localPosition = hiddenPos;
+		instructionsObj_missiles.transform.localPosition = hiddenPos;
+		instructionsObj_enemyTilesA.transform.localPosition = hiddenPos;
+		instructionsObj_enemyTilesB.transform.localPosition = hiddenPos;
+		instructionsObj_enemyTiles_damaged.transform.localPosition = hiddenPos;
+		instructionsObj_enemyTiles_health.transform.localPosition = hiddenPos;
+		instructionsObj_enemyTiles_money.transform.localPosition = hiddenPos;
+		instructionsObj_enemyTiles_radar.transform.localPosition = hiddenPos;
+		instructionsObj_skillsA.transform.localPosition = hiddenPos;
+		instructionsObj_skills_replay.transform.localPosition = hiddenPos;
+		instructionsObj_tile_function_health.transform.localPosition = hiddenPos;
+		instructionsObj_tile_function_money.transform.localPosition = hiddenPos;
+		instructionsObj_tile_function_radar.transform.localPosition = hiddenPos;
 	}
 
 	private void RevealCurrentTooltip()

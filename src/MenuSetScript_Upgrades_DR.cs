@@ -56,13 +56,13 @@ public class MenuSetScript_Upgrades_DR : MenuSetScript_DR
 			highlightedOption.sprite.scale = (0.9f + 0.2f * curveVal) * originalItemScale;
 			
 			Color origColor = BaseObjectScript.miscFuncs.GetColorForInstantItemType(highlightedOption.type);
-			Color destColor = Color.white;
+			Color colorGap = Color.white;
 			// At curve peak each channel becomes orig + (0.95 - orig) = 0.95, so the sprite pulses
 			// from its item color toward near-white.
-			destColor.r = 0.95f - origColor.r;
-			destColor.g = 0.95f - origColor.g;
-			destColor.b = 0.95f - origColor.b;
-			origColor += destColor * curveVal;
+			colorGap.r = 0.95f - origColor.r;
+			colorGap.g = 0.95f - origColor.g;
+			colorGap.b = 0.95f - origColor.b;
+			origColor += colorGap * curveVal;
 			highlightedOption.sprite.color = origColor;
 			//end effect
 		}
