@@ -68,7 +68,7 @@ public class CameraScript_DR : CameraParentScript
 	
 	ScreenShake shake;	
 	float targetOrtho;
-	float modifiedOrthoSizeForAndroidDevices = 5.12f;
+	float modifiedOrthoSize = 5.12f;
 		
 	/// <summary>
 	/// Waits for the board to exist, then grows the size by 0.015 per frame until the board corner
@@ -94,7 +94,7 @@ public class CameraScript_DR : CameraParentScript
 		}
 		
 		useModifiedOrthoVal = true;
-		modifiedOrthoSizeForAndroidDevices = camera.orthographicSize;
+		modifiedOrthoSize = camera.orthographicSize;
 		
 		SetBlackBorders_TopBottom();
 		
@@ -168,7 +168,7 @@ public class CameraScript_DR : CameraParentScript
     {
 		if (useModifiedOrthoVal)
 		{
-			targetOrtho = modifiedOrthoSizeForAndroidDevices;
+			targetOrtho = modifiedOrthoSize;
 		}
 		else
 		{

@@ -90,14 +90,14 @@ public class Clickable : BaseObjectScript
 		{
 			if (_textScript == null)
 			{
-				TextScript_DR theTextMesh = gameObject.GetComponent<TextScript_DR>();
-				if (theTextMesh == null)
-					theTextMesh = gameObject.GetComponentInChildren<TextScript_DR>();
+				TextScript_DR theTextScript = gameObject.GetComponent<TextScript_DR>();
+				if (theTextScript == null)
+					theTextScript = gameObject.GetComponentInChildren<TextScript_DR>();
 				
-				if (theTextMesh != null)
+				if (theTextScript != null)
 				{
-					if (theTextMesh.tag != "Special")
-						_textScript = theTextMesh;
+					if (theTextScript.tag != "Special")
+						_textScript = theTextScript;
 				}
 			}
 			return _textScript;		

@@ -16,9 +16,9 @@ public class ClickableLevelSelect_DR : Clickable
 		return associatedlevelNum;
 	}
 	
-	public void SetButtonInfoAndMakeVisible(int num, string theText)
+	public void SetButtonInfoAndMakeVisible(int levelNum, string theText)
 	{
-		associatedlevelNum = num;
+		associatedlevelNum = levelNum;
 		SetActiveAndVisible(true);
 		
 		// A saved value above 0 unlocks the level. Otherwise the lock is shown with blank spaces
@@ -33,9 +33,8 @@ public class ClickableLevelSelect_DR : Clickable
 		else
 		{
 			lockSprite.renderer.enabled = true;			
-			string temp = "   ";
 			
-			textScript.SetFullText(temp);
+			textScript.SetFullText("   ");
 			textScript.StartCoroutine(textScript.RevealText_TypingStyle());
 		}
 		
