@@ -19,7 +19,7 @@ public class OpponentScript_DR : CompetitorScript
 
 	void Awake()
 	{
-		// Size 17 must stay larger than every TileTypes index used with these arrays.
+		// Size 17 must stay larger than every TileType index used with these arrays.
 		base_min = new int[17];
 		base_max = new int[17];
 		power_min = new int[17];

@@ -19,11 +19,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static void InitState(int seed)
-		{
-			Random.seed = seed;
-		}
-
 		/// <summary>0 to 1.</summary>
 		public static float value
 		{

@@ -27,7 +27,7 @@ public abstract class GameTest
 		{
 			PlayerPrefs.SetInt(key, value);
 		}
-		Random.InitState(7);
+		Random.seed = 7;
 		driver = new Driver(output);
 		driver.Start();
 	}
