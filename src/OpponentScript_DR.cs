@@ -469,20 +469,20 @@ public class OpponentScript_DR : CompetitorScript
 
 		// The strongest a tile can get is base plus power times lifetime. For a level 4 missile
 		// outside card mode: 16 + 2*3 = 22 up to 18 + 4*5 = 38, before the difficulty modifier.
-		potencyMin = this.base_min[TileType.VISIBLE_ENEMY_3] + this.power_min[TileType.VISIBLE_ENEMY_3] * lifetime_min[TileType.VISIBLE_ENEMY_3];
-		potencyMax = this.base_max[TileType.VISIBLE_ENEMY_3] + this.power_max[TileType.VISIBLE_ENEMY_3] * lifetime_max[TileType.VISIBLE_ENEMY_3];
+		potencyMin = base_min[TileType.VISIBLE_ENEMY_3] + power_min[TileType.VISIBLE_ENEMY_3] * lifetime_min[TileType.VISIBLE_ENEMY_3];
+		potencyMax = base_max[TileType.VISIBLE_ENEMY_3] + power_max[TileType.VISIBLE_ENEMY_3] * lifetime_max[TileType.VISIBLE_ENEMY_3];
 		theString = "Level " + BaseObjectScript.theHudScript.GetCurrentLevelNum() + "  MISSILE: " + potencyMin * BaseObjectScript.theMainScript.GetDifficultyModifier() + "->" + potencyMax * BaseObjectScript.theMainScript.GetDifficultyModifier();
 
-		potencyMin = this.base_min[TileType.VISIBLE_ENEMY_4] + this.power_min[TileType.VISIBLE_ENEMY_4] * lifetime_min[TileType.VISIBLE_ENEMY_4];
-		potencyMax = this.base_max[TileType.VISIBLE_ENEMY_4] + this.power_max[TileType.VISIBLE_ENEMY_4] * lifetime_max[TileType.VISIBLE_ENEMY_4];
+		potencyMin = base_min[TileType.VISIBLE_ENEMY_4] + power_min[TileType.VISIBLE_ENEMY_4] * lifetime_min[TileType.VISIBLE_ENEMY_4];
+		potencyMax = base_max[TileType.VISIBLE_ENEMY_4] + power_max[TileType.VISIBLE_ENEMY_4] * lifetime_max[TileType.VISIBLE_ENEMY_4];
 		theString = theString + "  HEALTH: " + potencyMin * BaseObjectScript.theMainScript.GetDifficultyModifier() + "->" + potencyMax * BaseObjectScript.theMainScript.GetDifficultyModifier();
 		
-		potencyMin = this.base_min[TileType.VISIBLE_ENEMY_1] + this.power_min[TileType.VISIBLE_ENEMY_1] * lifetime_min[TileType.VISIBLE_ENEMY_1];
-		potencyMax = this.base_max[TileType.VISIBLE_ENEMY_1] + this.power_max[TileType.VISIBLE_ENEMY_1] * lifetime_max[TileType.VISIBLE_ENEMY_1];
+		potencyMin = base_min[TileType.VISIBLE_ENEMY_1] + power_min[TileType.VISIBLE_ENEMY_1] * lifetime_min[TileType.VISIBLE_ENEMY_1];
+		potencyMax = base_max[TileType.VISIBLE_ENEMY_1] + power_max[TileType.VISIBLE_ENEMY_1] * lifetime_max[TileType.VISIBLE_ENEMY_1];
 		theString = theString + "  DEFENSE: " + potencyMin * BaseObjectScript.theMainScript.GetDifficultyModifier() + "->" + potencyMax * BaseObjectScript.theMainScript.GetDifficultyModifier();
 
-		potencyMin = this.base_min[TileType.VISIBLE_ENEMY_2] + this.power_min[TileType.VISIBLE_ENEMY_2] * lifetime_min[TileType.VISIBLE_ENEMY_2];
-		potencyMax = this.base_max[TileType.VISIBLE_ENEMY_2] + this.power_max[TileType.VISIBLE_ENEMY_2] * lifetime_max[TileType.VISIBLE_ENEMY_2];
+		potencyMin = base_min[TileType.VISIBLE_ENEMY_2] + power_min[TileType.VISIBLE_ENEMY_2] * lifetime_min[TileType.VISIBLE_ENEMY_2];
+		potencyMax = base_max[TileType.VISIBLE_ENEMY_2] + power_max[TileType.VISIBLE_ENEMY_2] * lifetime_max[TileType.VISIBLE_ENEMY_2];
 		theString = theString + "  MONEY: " + potencyMin * BaseObjectScript.theMainScript.GetDifficultyModifier() + "->" + potencyMax * BaseObjectScript.theMainScript.GetDifficultyModifier();
 
 		Debug.Log(theString);
