@@ -105,9 +105,9 @@ public class HUDScript_DR : HUDParentScript_DR {
 	/// <summary>
 	/// nextMenu is checked as well as currentMenu, so a queued move to the end screen also counts.
 	/// </summary>
-	public bool IsOnEndScreen() { if(currentMenu == 11 || nextMenu == 11) return true; else return false; }
-	public bool IsMenuResuming() { if(BaseObjectScript.theMainScript.gameState == 7) return true; else return false; }
-	public bool IsMenuInTransition() { if(currentMenu == 14 || currentMenu == 15 || currentMenu == 16) return true; else return false; }
+	public bool IsOnEndScreen() { return currentMenu == 11 || nextMenu == 11; }
+	public bool IsMenuResuming() { return BaseObjectScript.theMainScript.gameState == 7; }
+	public bool IsMenuInTransition() { return currentMenu == 14 || currentMenu == 15 || currentMenu == 16; }
 	public bool IsFinalLevelForEnemy() {
 		bool result = false;
 		switch (currentLevelNum) {
